@@ -91,7 +91,7 @@ public class DataManager : MonoSingleton<DataManager> {
       } 
       else if (Application.systemLanguage == SystemLanguage.Chinese) 
       {
-        m_Locale = "ch";
+        m_Locale = "cn";
       } 
       else if (Application.systemLanguage == SystemLanguage.Indonesian) 
       {

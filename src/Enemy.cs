@@ -48,4 +48,9 @@ public class Enemy : MonoBehaviour
 	public virtual void DieProcess(ref Collider2D col, int hit)
 	{
 	}
+
+	public void DieProcess(ref Collider2D col, Direction hit)
+	{
+		this.DieProcess(ref col, (int)hit);
+	}
 }

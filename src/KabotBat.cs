@@ -71,7 +71,7 @@ public class kabotBat : Enemy {
         // Resets the dissolve amount left by a previous death, since pooled bats are reused.
         m_DeadEffect.Destroyed = 0.0f; 
         m_renderer.color = new Color(1, 1, 1, 1);
-        m_DieScrName = "kabotBat";
+        m_DieScrName = "KabotBat";
 
         // This coroutine overwrites the scale set above, growing it 0.0, 0.1 … 0.9 over about one
         // second and ending at 0.9 regardless of type.
