@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -22,6 +23,8 @@ public class Play : IDisposable
 
     public string Output { get { return m_Output.ToString(); } }
 
+    public GameManager Game { get { return GameManager.Instance; } }
+
     /// <summary>
     /// Starts the program anew on the same prefs file and plays the events.
     /// </summary>
@@ -43,6 +46,88 @@ public class Play : IDisposable
     public void Quit()
     {
         PlayerPrefs.Save();
+    }
+
+    /// <summary>
+    /// Stops the waves and takes the monsters out, so that a case plays alone.
+    /// </summary>
+    public void Quiet()
+    {
+        Game.StopAllCoroutines();
+        foreach (GameObject monster in Game.m_MonsterList.ToArray())
+            monster.SetActive(false);
+        Game.m_MonsterList.Clear();
+    }
+
+    /// <summary>
+    /// A monster from its pool, spawned as the waves do, then held still at a place.
+    /// </summary>
+    public T Spawn<T>(Vector3 At) where T : Enemy
+    {
+        T enemy = ObjectPool.Instance.GetGameObject<T>().GetComponent<T>();
+        enemy.Init(Direction.LEFT);
+        Hold(enemy, At);
+        return enemy;
+    }
+
+    public static void Hold(Enemy Enemy, Vector3 At)
+    {
+        Enemy.transform.position = At;
+        if (Enemy._rigidbody2D != null)
+        {
+            Enemy._rigidbody2D.gravityScale = 0;
+            Enemy._rigidbody2D.velocity = Vector2.zero;
+        }
+    }
+
+    /// <summary>
+    /// What a weapon does to a monster it reaches.
+    /// </summary>
+    public static void Hit(Enemy Enemy)
+    {
+        Collider2D col = Enemy.GetComponent<Collider2D>();
+        Enemy.DieProcess(ref col, 1);
+    }
+
+    public void KillAll()
+    {
+        foreach (GameObject monster in Game.m_MonsterList.ToArray())
+        {
+            if (monster.GetComponent<Enemy>().m_Alive)
+                Hit(monster.GetComponent<Enemy>());
+        }
+    }
+
+    /// <summary>
+    /// The one-shot sounds played so far, by name.
+    /// </summary>
+    public List<string> Sounds()
+    {
+        List<string> names = new List<string>();
+        AudioListener listener = (AudioListener)UnityEngine.Object.FindObjectOfType(typeof(AudioListener));
+        if (listener.GetComponent<AudioSource>() != null)
+        {
+            foreach (AudioClip clip in listener.GetComponent<AudioSource>().oneShots)
+                names.Add(clip.name);
+        }
+        return names;
+    }
+
+    public static void Frames(float Seconds, Action Each)
+    {
+        Until(() => false, Seconds, Each);
+    }
+
+    /// <summary>
+    /// Runs frames until Done holds or the time is up, doing Each before every frame.
+    /// </summary>
+    public static void Until(Func<bool> Done, float Seconds, Action Each)
+    {
+        for (int i = 0; i < Seconds * 60 && !Done(); i++)
+        {
+            Each();
+            Engine.Step();
+        }
     }
 
     public void Dispose()
