@@ -299,7 +299,13 @@ public class GameManager : MonoSingleton<GameManager>
     public GameObject m_ScrollScorePos;
     public void FeverUP(int value)
     {
-        
+        // The gauge fills only while no fever is on; at 100 the fever starts.
+        if (m_bFever)
+            return;
+        m_Fever += value;
+        m_FeverUI.SetValue(m_Fever / 100f);
+        if (m_Fever >= 100)
+            FeverStart();
     }
     void FeverStart()
     {
@@ -312,10 +318,12 @@ public class GameManager : MonoSingleton<GameManager>
         
 
     }
-    void FeverEnd()
+    // Ghost_Boss calls this when it leaves play.
+    public void FeverEnd()
     {
         // Ending fever resets the gauge to 0.
         m_Fever = 0;
+        m_FeverUI.SetValue(0);
         m_bFever = false;
         m_Player.OnFeverEnd();
     }

@@ -233,6 +233,7 @@ public class Ghost_Boss : Enemy
         MonoSingleton<GameManager>.Instance.m_MonsterList.Remove(gameObject);
         m_DeadEffect.enabled = false;
         MonoSingleton<ObjectPool>.Instance.Release<Ghost_Boss>(gameObject);
+        MonoSingleton<GameManager>.Instance.FeverEnd();
     }
 
     IEnumerator DeadProcess()
