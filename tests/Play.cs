@@ -70,6 +70,16 @@ public class Play : IDisposable
         return enemy;
     }
 
+    /// <summary>
+    /// A monster reaches the hero, and the run ends.
+    /// </summary>
+    public void Die()
+    {
+        Quiet();
+        Spawn<Ghost_b>(Game.m_Player.transform.position);
+        Do("wait 0.1");
+    }
+
     public static void Hold(Enemy Enemy, Vector3 At)
     {
         Enemy.transform.position = At;
