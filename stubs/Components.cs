@@ -163,6 +163,11 @@ namespace UnityEngine
 
 		public string currentState { get { return m_State; } }
 
+		/// <summary>
+		/// Seconds into the current state; a replay starts it at 0 again.
+		/// </summary>
+		public float currentTime { get { return m_Time; } }
+
 		public bool isPlaying { get { return m_Playing; } }
 
 		internal override void Enabled()
