@@ -88,11 +88,15 @@ public static class Prefabs
         Hero("Arther", "idle:1 loop; walk:0.5 loop; hit:0.5; skleton_idle:1 loop; skleton_walk:0.5 loop");
         Hero("StormTrooper", "idle:1 loop; walk:0.5 loop");
         GameObject vader = Hero("DarthVader", "idle:1 loop; attack:0.5; walk:0.5 loop");
-        Part(vader, "Saber", "Untagged", 4f, 3f, true, None, "SaberIdle:1; SaberAttack:0.5", typeof(LightSaber)).SetActive(false);
+        GameObject saber = Part(vader, "Saber", "Untagged", 4f, 3f, true, None, "SaberIdle:1; SaberAttack:0.5", typeof(LightSaber));
+        saber.transform.localPosition = new Vector3(0, 2.5f, 0);
+        saber.SetActive(false);
         Hero("Air", "idle:1 loop; attack:0.5 SetIdle@0.5; walk:0.5 loop");
         Hero("Leo", "idle:1 loop; attack:0.5 SetIdle@0.5; walk:0.5 loop");
         GameObject batter = Hero("BaseBall499", "idle:1 loop; attack:0.5 SetIdle@0.5; walk:0.5 loop");
-        Part(batter, "Bat", "Untagged", 3f, 3f, true, None, null, typeof(BaseBallAttack)).GetComponent<BoxCollider2D>().enabled = false;
+        GameObject bat = Part(batter, "Bat", "Untagged", 3f, 3f, true, None, null, typeof(BaseBallAttack));
+        bat.transform.localPosition = new Vector3(-2.5f, 0, 0);
+        bat.GetComponent<BoxCollider2D>().enabled = false;
         Hero("HJ", "stand:1; attack:0.6 DoAttack@0.3 AttackEnd@0.6; normal_walk:0.5 loop; tired_walk:0.5 loop");
         Hero("Kunoich", "stand:1; idle:0.6 DoAttack@0.3 AttackEnd@0.6; smoke_idle:0.6 DoAttack@0.3 AttackEnd@0.6; smoke_start:0.5 SmokeStartMotion@0.5; walk:0.5 loop; smoke_walk:0.5 loop");
         Hero("BruseLee", "idle:1 loop; attack:0.5 DoAttack@0.25 AttackEnd@0.5 SetIdle@0.5; walk:0.5 loop");
