@@ -55,7 +55,7 @@ public static class Scenes
 
     static void GameScene()
     {
-        Eye("Main Camera").tag = "MainCamera";
+        Eye("Main Camera").gameObject.tag = "MainCamera";
         new GameObject("ObjectPool").AddComponent<ObjectPool>();
         new GameObject("ScoreScrollArea");
         // Floor top at -10.5, walls from x ±17.8, ceiling from y 10.
@@ -179,7 +179,7 @@ public static class Scenes
         select.m_Characters = Entries("Hero", DataManager.Instance.PlayerCount(), 3, entries, out select.m_CharacterPrices);
         select.m_Enemies = Entries("Monster", DataManager.Instance.MonsterCount(), -3, entries, out select.m_EnemyPrices);
         Camera eye = Eye("Main Camera");
-        eye.tag = "MainCamera";
+        eye.gameObject.tag = "MainCamera";
         eye.gameObject.AddComponent<CameraAutoZoom>().m_ObjectList = entries.ToArray();
     }
 

@@ -12,8 +12,6 @@ namespace UnityEngine
 	public sealed class TextAsset : Object
 	{
 		public byte[] bytes;
-
-		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 	}
 
 	public sealed class Texture2D : Object
@@ -38,9 +36,8 @@ namespace UnityEngine
 		Rect m_Rect;
 		Vector2 m_Pivot;
 
-		public Texture2D texture { get { return m_Texture; } }
 		public Rect rect { get { return m_Rect; } }
-		public float pixelsPerUnit { get { return 100f; } }
+		float pixelsPerUnit { get { return 100f; } }
 
 		/// <summary>
 		/// The pivot is normalized; a rect outside the texture throws, as in Unity.
@@ -73,10 +70,8 @@ namespace UnityEngine
 		static Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
 		static Dictionary<string, string> s_Files;
 
-		/// <summary>
-		/// The Resources folder; by default the one beside the program.
-		/// </summary>
-		public static string folder = Path.Combine(AppContext.BaseDirectory, "Resources");
+		// The Resources folder beside the program.
+		static readonly string folder = Path.Combine(AppContext.BaseDirectory, "Resources");
 
 		internal static void Reset()
 		{
@@ -205,28 +200,23 @@ namespace UnityEngine
 			File.WriteAllText(s_Path, text.ToString());
 		}
 
-		public static bool HasKey(string key) { return s_Values.ContainsKey(key); }
-
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static string GetString(string key) { return GetString(key, string.Empty); }
-
-		public static int GetInt(string key, int defaultValue)
+		// A missing key, or one of another kind, reads 0, 0 or "".
+		public static int GetInt(string key)
 		{
 			object value;
-			return s_Values.TryGetValue(key, out value) && value is int ? (int)value : defaultValue;
+			return s_Values.TryGetValue(key, out value) && value is int ? (int)value : 0;
 		}
 
-		public static float GetFloat(string key, float defaultValue)
+		public static float GetFloat(string key)
 		{
 			object value;
-			return s_Values.TryGetValue(key, out value) && value is float ? (float)value : defaultValue;
+			return s_Values.TryGetValue(key, out value) && value is float ? (float)value : 0f;
 		}
 
-		public static string GetString(string key, string defaultValue)
+		public static string GetString(string key)
 		{
 			object value;
-			return s_Values.TryGetValue(key, out value) && value is string ? (string)value : defaultValue;
+			return s_Values.TryGetValue(key, out value) && value is string ? (string)value : string.Empty;
 		}
 
 		public static void SetInt(string key, int value) { s_Values[key] = value; }

@@ -14,7 +14,6 @@ namespace UnityEngine
 	{
 		internal static List<Camera> s_Cameras = new List<Camera>();
 
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
 
 		internal override void Attached()
@@ -35,7 +34,7 @@ namespace UnityEngine
 			}
 		}
 
-		public float aspect { get { return (float)Screen.width / Screen.height; } }
+		float aspect { get { return (float)Screen.width / Screen.height; } }
 
 		public Vector3 WorldToViewportPoint(Vector3 position)
 		{
@@ -167,8 +166,6 @@ namespace UnityEngine
 		/// Seconds into the current state; a replay starts it at 0 again.
 		/// </summary>
 		public float currentTime { get { return m_Time; } }
-
-		public bool isPlaying { get { return m_Playing; } }
 
 		internal override void Enabled()
 		{

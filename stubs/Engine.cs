@@ -28,8 +28,6 @@ namespace UnityEngine
 		static int s_Frame;
 		static double s_FixedTime;
 
-		public static int frameCount { get { return s_Frame; } }
-
 		/// <summary>
 		/// Where the stand-in writes what a player would see: the game's log, scene loads, the
 		/// leaderboard.
@@ -536,8 +534,7 @@ namespace UnityEngine
 		/// <summary>
 		/// Inside FixedUpdate and the physics messages this is the fixed step.
 		/// </summary>
-		public static float deltaTime { get { return s_InFixedStep ? fixedDeltaTime : s_DeltaTime; } }
-		public static float fixedDeltaTime { get { return Engine.FixedStep; } }
+		public static float deltaTime { get { return s_InFixedStep ? Engine.FixedStep : s_DeltaTime; } }
 		public static float time { get { return (float)s_Time; } }
 		public static float realtimeSinceStartup { get { return (float)s_Realtime; } }
 	}
@@ -545,8 +542,6 @@ namespace UnityEngine
 	public enum LogType
 	{
 		Error,
-		Assert,
-		Warning,
 		Log,
 		Exception
 	}
@@ -557,8 +552,7 @@ namespace UnityEngine
 		English,
 		Indonesian,
 		Japanese,
-		Korean,
-		Unknown
+		Korean
 	}
 
 	public static class Application
@@ -614,11 +608,6 @@ namespace UnityEngine
 		public static void Log(object message)
 		{
 			Write(message == null ? "Null" : message.ToString(), string.Empty, LogType.Log);
-		}
-
-		public static void LogWarning(object message)
-		{
-			Write("Warning: " + message, string.Empty, LogType.Warning);
 		}
 
 		public static void LogError(object message)

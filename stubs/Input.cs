@@ -6,12 +6,6 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None,
-		Return,
-		Escape,
-		Space,
-		UpArrow,
-		DownArrow,
 		RightArrow,
 		LeftArrow
 	}
@@ -20,14 +14,11 @@ namespace UnityEngine
 	{
 		Began,
 		Moved,
-		Stationary,
-		Ended,
-		Canceled
+		Ended
 	}
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public TouchPhase phase;

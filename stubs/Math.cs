@@ -165,7 +165,6 @@ namespace UnityEngine
 		}
 
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
 
 		public static Color Lerp(Color a, Color b, float t)
 		{
@@ -207,10 +206,6 @@ namespace UnityEngine
 			this.center = center;
 			this.extents = size * 0.5f;
 		}
-
-		public Vector3 size { get { return extents * 2f; } }
-		public Vector3 min { get { return center - extents; } }
-		public Vector3 max { get { return center + extents; } }
 	}
 
 	public struct Ray
@@ -249,7 +244,6 @@ namespace UnityEngine
 			return value;
 		}
 
-		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
 	}
 
 	/// <summary>
@@ -278,7 +272,5 @@ namespace UnityEngine
 			double t = s_Random.Next(0, int.MaxValue) / (double)(int.MaxValue - 1);
 			return (float)(min + t * (max - min));
 		}
-
-		public static float value { get { return (float)s_Random.NextDouble(); } }
 	}
 }

@@ -76,11 +76,6 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			return (T)Engine.Clone(original, null);
-		}
-
 		/// <summary>
 		/// The object goes at the end of the frame, as in Unity.
 		/// </summary>
@@ -344,12 +339,6 @@ namespace UnityEngine
 
 		public Transform transform { get { return m_GameObject.m_Transform; } }
 
-		public string tag
-		{
-			get { return m_GameObject.tag; }
-			set { m_GameObject.tag = value; }
-		}
-
 		public override string name
 		{
 			get { return m_GameObject.name; }
@@ -526,12 +515,6 @@ namespace UnityEngine
 			set { m_LocalAngle = value.z - (m_Parent == null ? 0f : m_Parent.WorldAngle); }
 		}
 
-		public Vector3 localEulerAngles
-		{
-			get { return new Vector3(0f, 0f, m_LocalAngle); }
-			set { m_LocalAngle = value.z; }
-		}
-
 		public Quaternion rotation
 		{
 			get { return Quaternion.Euler(0f, 0f, WorldAngle); }
@@ -550,21 +533,7 @@ namespace UnityEngine
 
 		public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
 
-		public int childCount { get { return m_Children.Count; } }
-
-		public Transform GetChild(int index) { return m_Children[index]; }
-
 		public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
-
-		public Transform Find(string name)
-		{
-			foreach (Transform child in m_Children)
-			{
-				if (child.name == name)
-					return child;
-			}
-			return null;
-		}
 
 		static Vector3 Rotate(Vector3 v, float degrees)
 		{
@@ -579,21 +548,16 @@ namespace UnityEngine
 			return b == 0f ? 0f : a / b;
 		}
 
-		public Vector3 TransformPoint(Vector3 point)
+		Vector3 TransformPoint(Vector3 point)
 		{
 			return position + Rotate(Vector3.Scale(lossyScale, point), WorldAngle);
 		}
 
-		public Vector3 InverseTransformPoint(Vector3 point)
+		Vector3 InverseTransformPoint(Vector3 point)
 		{
 			Vector3 v = Rotate(point - position, -WorldAngle);
 			Vector3 s = lossyScale;
 			return new Vector3(SafeDivide(v.x, s.x), SafeDivide(v.y, s.y), SafeDivide(v.z, s.z));
-		}
-
-		public void SetParent(Transform parent)
-		{
-			SetParent(parent, true);
 		}
 
 		public void SetParent(Transform parent, bool worldPositionStays)
@@ -635,11 +599,6 @@ namespace UnityEngine
 		public void Rotate(Vector3 eulers)
 		{
 			m_LocalAngle += eulers.z;
-		}
-
-		public void Rotate(float x, float y, float z)
-		{
-			m_LocalAngle += z;
 		}
 
 		/// <summary>

@@ -35,8 +35,6 @@ namespace UnityEngine
 				return new Bounds(center, new Vector3(Mathf.Abs(size.x * scale.x), Mathf.Abs(size.y * scale.y), 0f));
 			}
 		}
-
-		public Rigidbody2D attachedRigidbody { get { return GetComponent<Rigidbody2D>(); } }
 	}
 
 	public sealed class BoxCollider2D : Collider2D
@@ -79,7 +77,6 @@ namespace UnityEngine
 
 	public struct ContactPoint2D
 	{
-		public Vector2 point;
 		public Vector2 normal;
 	}
 
@@ -87,9 +84,6 @@ namespace UnityEngine
 	{
 		public Collider2D collider;
 		public ContactPoint2D[] contacts;
-
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public struct RaycastHit2D
@@ -184,7 +178,7 @@ namespace UnityEngine
 							continue;
 						Collision2D hit = new Collision2D();
 						hit.collider = wall;
-						hit.contacts = new ContactPoint2D[] { new ContactPoint2D { normal = normal, point = a.center } };
+						hit.contacts = new ContactPoint2D[] { new ContactPoint2D { normal = normal } };
 						hits.Add(hit);
 						hitBodies.Add(c);
 					}

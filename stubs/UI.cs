@@ -22,29 +22,29 @@ namespace UnityEngine.UI
 		public float fillAmount
 		{
 			get { return m_FillAmount; }
-			set { m_FillAmount = Mathf.Clamp01(value); }
+			set { m_FillAmount = Mathf.Clamp(value, 0f, 1f); }
 		}
 	}
 
 	public class Selectable : MonoBehaviour
 	{
-		public bool interactable = true;
 	}
 
 	public class Button : Selectable
 	{
 	}
 
+	/// <summary>
+	/// A slider from 0 to 1.
+	/// </summary>
 	public class Slider : Selectable
 	{
-		public float minValue = 0f;
-		public float maxValue = 1f;
 		float m_Value;
 
 		public float value
 		{
 			get { return m_Value; }
-			set { m_Value = Mathf.Clamp(value, minValue, maxValue); }
+			set { m_Value = Mathf.Clamp(value, 0f, 1f); }
 		}
 	}
 }
