@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -121,6 +122,23 @@ public class Play : IDisposable
                 names.Add(clip.name);
         }
         return names;
+    }
+
+    /// <summary>
+    /// Runs a case on a machine of another language.
+    /// </summary>
+    public static void OnMachine(string Culture, Action Case)
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        try
+        {
+            CultureInfo.CurrentCulture = new CultureInfo(Culture);
+            Case();
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     public static void Frames(float Seconds, Action Each)

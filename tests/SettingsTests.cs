@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -64,10 +63,8 @@ public class SettingsTests
     [Fact]
     public void J17_TheLocaleComesFromTheMachineAndAChangeIsKept()
     {
-        CultureInfo culture = CultureInfo.CurrentCulture;
-        try
+        Play.OnMachine("ko-KR", () =>
         {
-            CultureInfo.CurrentCulture = new CultureInfo("ko-KR");
             using (Play play = new Play())
             {
                 play.Start("wait 0.1");
@@ -80,11 +77,27 @@ public class SettingsTests
                 Assert.Equal("in", DataManager.Instance.GetLocale());
                 Assert.Equal("Skor: 0", play.Game.m_UIScore.text);
             }
-        }
-        finally
+        });
+    }
+
+    [Fact]
+    public void AChineseSystemGetsTheChineseWordOrder()
+    {
+        Play.OnMachine("zh-CN", () =>
         {
-            CultureInfo.CurrentCulture = culture;
-        }
+            using (Play play = new Play())
+            {
+                play.Start("wait 0.5");
+                Assert.Equal("cn", DataManager.Instance.GetLocale());
+                play.Die();
+                play.Do("click GameManager RewardButton\nwait 1.1");
+                RewardManager reward = play.Game.m_RewardManager;
+                Assert.Equal("获得 " + reward.m_CrossAmount + " 个十字架！", reward.m_Text.text);
+                Assert.Equal("还有 2分钟 可领取免费礼物", play.Game.m_UINextRewardTime.text);
+                play.Do("click RewardManager CloseReward");
+                Assert.Equal("还有 1分钟 可领取免费礼物", play.Game.m_UINextRewardTime.text);
+            }
+        });
     }
 
     [Fact]
