@@ -152,7 +152,8 @@ public static class Prefabs
         // The first box is the blast (a trigger the fuse turns off and on); the second lands it.
         GameObject bomb = Ammo("Bomb", 3f, 1f, "bomb_idle:1 loop; bomb_fire:2 BombActive@0.2 BombTickSound@0.6 BombTickSound@1.2 BombActive2@1.8 BombDestroy@2");
         bomb.AddComponent<BoxCollider2D>().size = new Vector2(1.2f, 1.2f);
-        Part(null, "MistObject", "Untagged", 0f, 0f, false, None, null, typeof(MistObject));
+        // The mist fades in from clear.
+        Part(null, "MistObject", "Untagged", 0f, 0f, false, None, null, typeof(MistObject)).GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
 
         Part(null, "Cross", "Cross", 1f, 1f, true, 1f, null, typeof(Cross));
         Part(null, "SlimeEffect", "Untagged", 0f, 0f, false, None, "attack:1", typeof(_2dxFX_DestroyedFX), typeof(SlimeEffect));
