@@ -354,7 +354,7 @@ namespace UnityEngine
 		/// Instantiate: copies the hierarchy and each component's serialized fields. References
 		/// into the copied hierarchy point at the copies; the copy wakes up once it is whole.
 		/// </summary>
-		internal static Object Clone(Object original, Transform parent)
+		internal static Object Clone(Object original)
 		{
 			GameObject source = original is GameObject ? (GameObject)original : ((Component)original).gameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
@@ -408,7 +408,7 @@ namespace UnityEngine
 				bool engine = t.Assembly == typeof(Object).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized || f.IsInitOnly)
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly)
 						continue;
 					if (!engine && (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || !Serialized(f.FieldType)))
 						continue;

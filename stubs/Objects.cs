@@ -64,12 +64,12 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
-			return Engine.Clone(original, null);
+			return Engine.Clone(original);
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object copy = Engine.Clone(original, null);
+			Object copy = Engine.Clone(original);
 			Transform t = copy is GameObject ? ((GameObject)copy).transform : ((Component)copy).transform;
 			t.position = position;
 			t.rotation = rotation;
