@@ -133,10 +133,13 @@ namespace UnityEngine
 		internal static void Simulate(float step)
 		{
 			List<Collider2D> live = new List<Collider2D>();
+			List<Collider2D> walls = new List<Collider2D>();
 			foreach (Collider2D c in s_Colliders)
 			{
 				if (c.Live)
 					live.Add(c);
+				if (c.Live && !c.isTrigger && c.GetComponent<Rigidbody2D>() == null)
+					walls.Add(c);
 			}
 			List<Collision2D> hits = new List<Collision2D>();
 			List<Collider2D> hitBodies = new List<Collider2D>();
@@ -155,10 +158,8 @@ namespace UnityEngine
 				{
 					if (c.isTrigger || c.m_GameObject != body.m_GameObject)
 						continue;
-					foreach (Collider2D wall in live)
+					foreach (Collider2D wall in walls)
 					{
-						if (wall.isTrigger || wall.m_GameObject == body.m_GameObject || wall.GetComponent<Rigidbody2D>() != null)
-							continue;
 						Bounds a = c.bounds;
 						Bounds b = wall.bounds;
 						Vector2 o = Overlap(a, b);

@@ -42,6 +42,19 @@ public class HeroTests
         return Play.Sounds().FindAll(s => s == Sound).Count;
     }
 
+    /// <summary>
+    /// Fever sets a 0.5 cooldown at once, and its end sets After at once.
+    /// </summary>
+    static void AssertFeverCooldown(Player Hero, float After)
+    {
+        Hero.OnFeverStart();
+        Assert.Equal(0.5f, Hero.m_DefaultReaminFire);
+        Assert.Equal(0.5f, Hero.m_RemainFire);
+        Hero.OnFeverEnd();
+        Assert.Equal(After, Hero.m_DefaultReaminFire);
+        Assert.Equal(After, Hero.m_RemainFire);
+    }
+
     static void AssertRunGoesOn(Play Play)
     {
         Assert.True(Play.Game.m_Player.GetAlive());
@@ -160,12 +173,7 @@ public class HeroTests
         using (Play play = new Play())
         {
             Player hero = StartHero(play, 8);
-            hero.OnFeverStart();
-            Assert.Equal(0.5f, hero.m_DefaultReaminFire);
-            Assert.Equal(0.5f, hero.m_RemainFire);
-            hero.OnFeverEnd();
-            Assert.Equal(1.5f, hero.m_DefaultReaminFire);
-            Assert.Equal(1.5f, hero.m_RemainFire);
+            AssertFeverCooldown(hero, 1.5f);
 
             play.Die();
             AssertRunGoesOn(play);
@@ -175,12 +183,7 @@ public class HeroTests
             Assert.Equal("tired_walk", hero.animator.currentState);
             play.Die();
             AssertRunGoesOn(play);
-            hero.OnFeverStart();
-            Assert.Equal(0.5f, hero.m_DefaultReaminFire);
-            Assert.Equal(0.5f, hero.m_RemainFire);
-            hero.OnFeverEnd();
-            Assert.Equal(3f, hero.m_DefaultReaminFire);
-            Assert.Equal(3f, hero.m_RemainFire);
+            AssertFeverCooldown(hero, 3f);
 
             play.Do("wait 1.2");
             play.Die();
@@ -265,12 +268,7 @@ public class HeroTests
             play.Do("wait 0.2");
             Assert.True(saber.activeSelf);
 
-            hero.OnFeverStart();
-            Assert.Equal(0.5f, hero.m_DefaultReaminFire);
-            Assert.Equal(0.5f, hero.m_RemainFire);
-            hero.OnFeverEnd();
-            Assert.Equal(1f, hero.m_DefaultReaminFire);
-            Assert.Equal(1f, hero.m_RemainFire);
+            AssertFeverCooldown(hero, 1f);
         }
     }
 }
