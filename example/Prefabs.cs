@@ -60,12 +60,17 @@ public static class Prefabs
 
     static GameObject Hero(string Name, string States)
     {
-        return Part(null, Name, "Player", 2f, 3f, true, float.NaN, States, Script(Name), typeof(_2dxFX_Jelly));
+        GameObject hero = Part(null, Name, "Player", 2f, 3f, true, float.NaN, States, Script(Name), typeof(_2dxFX_Jelly));
+        // The scripts switch the effects on: a curse the hero's jelly, a death a monster's dissolve.
+        hero.GetComponent<_2dxFX_Jelly>().enabled = false;
+        return hero;
     }
 
     static GameObject Monster(string Name, float Size, float Gravity, string States)
     {
-        return Part(null, Name, "Enemy", Size, Size, false, Gravity, States, typeof(_2dxFX_DestroyedFX), Script(Name));
+        GameObject monster = Part(null, Name, "Enemy", Size, Size, false, Gravity, States, typeof(_2dxFX_DestroyedFX), Script(Name));
+        monster.GetComponent<_2dxFX_DestroyedFX>().enabled = false;
+        return monster;
     }
 
     static GameObject Shot(string Name, float Width, float Height, float Gravity, string States)
@@ -128,7 +133,7 @@ public static class Prefabs
         Monster("Mummy", 1.2f, 0f, "Mummy_Rise:1");
         GameObject gargoyle = Monster("Gargoyle", 1.5f, 0f, "Idle:1 loop; block:0.5");
         gargoyle.GetComponent<Gargoyle>().m_Model = Part(gargoyle, "Model", "Untagged", 0f, 0f, false, None, null);
-        Part(null, "Slime", "Slime", 1.5f, 1.5f, false, 1f, "idle:1 loop; drop:0.8; walk:0.5 loop", typeof(_2dxFX_DestroyedFX), typeof(Slime));
+        Part(null, "Slime", "Slime", 1.5f, 1.5f, false, 1f, "idle:1 loop; drop:0.8; walk:0.5 loop", typeof(_2dxFX_DestroyedFX), typeof(Slime)).GetComponent<_2dxFX_DestroyedFX>().enabled = false;
         Monster("Gangsi", 1.5f, 1f, "idle:1 loop; wait:2; jump:0.15");
         Monster("Mist", 1.5f, 0f, "idle:1 loop");
         Monster("SantaGhost", 1.5f, 0f, null);

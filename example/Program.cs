@@ -9,8 +9,8 @@ using UnityEngine.UI;
 /// The start: does the engine's part. It registers the scenes and prefabs, loads GameScene and
 /// then plays the host events, one a line, from the file named on the command line or from
 /// standard input:
-///   scene NAME | wait SECONDS | key KEYCODE SECONDS | tap X Y | click OBJECT METHOD [ARG]
-///   pause | resume | show | # comment
+///   scene NAME | wait SECONDS | key KEYCODE SECONDS | tap X Y | touch X Y SECONDS
+///   swipe X1 X2 Y SECONDS | click OBJECT METHOD [ARG] | pause | resume | show | # comment
 /// Options: --prefs FILE (default playerprefs.txt), --seed N.
 /// </summary>
 public static class Program
@@ -56,7 +56,7 @@ public static class Program
 
     public static void Do(string Line)
     {
-        string[] words = Line.Trim().Split(new char[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
+        string[] words = Line.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0 || words[0].StartsWith("#"))
             return;
         switch (words[0])
@@ -74,11 +74,18 @@ public static class Program
                 Input.SetKey(key, false);
                 break;
             case "tap":
+                // The engine makes a mouse click of the first touch.
                 Input.Click(new Vector3(Number(words[1]), Number(words[2]), 0));
-                Engine.Step();
+                Finger(Number(words[1]), Number(words[1]), Number(words[2]), 0f);
+                break;
+            case "touch":
+                Finger(Number(words[1]), Number(words[1]), Number(words[2]), Number(words[3]));
+                break;
+            case "swipe":
+                Finger(Number(words[1]), Number(words[2]), Number(words[3]), Number(words[4]));
                 break;
             case "click":
-                Click(words[1], words[2], words.Length > 3 ? words[3] : null);
+                Click(words[1], words[2], words.Length > 3 ? string.Join(" ", words, 3, words.Length - 3) : null);
                 break;
             case "pause":
             case "resume":
@@ -96,6 +103,26 @@ public static class Program
     static float Number(string Text)
     {
         return float.Parse(Text, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>
+    /// A finger on the screen for Seconds: down at (X1, Y) in the first frame, drawn evenly to
+    /// (X2, Y) in the frames between (held still where X1 is X2) and lifted in the last.
+    /// </summary>
+    static void Finger(float X1, float X2, float Y, float Seconds)
+    {
+        int frames = Math.Max((int)Math.Round(Seconds / Engine.FrameTime), X1 == X2 ? 2 : 3);
+        float step = (X2 - X1) / Math.Max(frames - 2, 1);
+        for (int i = 0; i < frames; i++)
+        {
+            Touch touch = new Touch();
+            touch.phase = i == 0 ? TouchPhase.Began : i == frames - 1 ? TouchPhase.Ended : X1 == X2 ? TouchPhase.Stationary : TouchPhase.Moved;
+            touch.deltaPosition = new Vector2(touch.phase == TouchPhase.Moved ? step : 0f, 0f);
+            touch.position = new Vector2(i == frames - 1 ? X2 : X1 + step * i, Y);
+            Input.SetTouches(touch);
+            Engine.Step();
+        }
+        Input.SetTouches();
     }
 
     /// <summary>
@@ -148,8 +175,9 @@ public static class Program
     }
 
     /// <summary>
-    /// What the screen shows: each active Text with its text, each active Button, and each active
-    /// Image or SpriteRenderer that shows a loaded picture, with its path.
+    /// What the screen shows: each active Text with its text, each active Button, each active Slider
+    /// with its value, and each active Image or SpriteRenderer that shows a loaded picture, with its
+    /// path.
     /// </summary>
     static void Show()
     {
@@ -162,6 +190,9 @@ public static class Program
                 System.Console.WriteLine("Text " + go.name + ": " + text.text);
             if (go.GetComponent<Button>() != null)
                 System.Console.WriteLine("Button " + go.name);
+            Slider slider = go.GetComponent<Slider>();
+            if (slider != null)
+                System.Console.WriteLine("Slider " + go.name + ": " + slider.value.ToString(CultureInfo.InvariantCulture));
             Image image = go.GetComponent<Image>();
             if (image != null && image.sprite != null && image.sprite.name != string.Empty)
                 System.Console.WriteLine("Image " + go.name + ": " + image.sprite.name);

@@ -55,6 +55,8 @@ public static class Scenes
 
     static void GameScene()
     {
+        // The log console is part of the game from its first frame on, across scene loads.
+        _ = Console.Instance;
         Eye("Main Camera").gameObject.tag = "MainCamera";
         new GameObject("ObjectPool").AddComponent<ObjectPool>();
         new GameObject("ScoreScrollArea");

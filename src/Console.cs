@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Log console for testing: keeps every line of the log from its creation on, and ConsoleToggle
-/// shows (writes out) or hides them.
+/// shows (writes out) or hides them. While shown, each new line is written as it is logged.
 /// </summary>
 public class Console : MonoSingleton<Console>
 {
@@ -19,6 +19,8 @@ public class Console : MonoSingleton<Console>
     void HandleLog(string logString, string stackTrace, LogType type)
     {
         m_Lines.Add(logString);
+        if (m_bShow)
+            System.Console.WriteLine("console: " + logString);
     }
 
     public void ConsoleToggle()

@@ -14,6 +14,7 @@ namespace UnityEngine
 	{
 		Began,
 		Moved,
+		Stationary,
 		Ended
 	}
 

@@ -50,14 +50,11 @@ public class AlbumTests
             play.Do("key LeftArrow 0.1");
             Assert.Equal(0, album.m_iSelectedIndex);
 
-            // A swipe left of 100 px selects the next picture.
-            foreach (Touch touch in new[] { new Touch { phase = TouchPhase.Began }, new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(-60, 0) }, new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(-60, 0) } })
-            {
-                Input.SetTouches(touch);
-                Engine.Step();
-            }
-            Input.SetTouches();
+            // A swipe left of 100 px selects the next picture, one right of 80 px the previous.
+            play.Do("swipe 700 550 360 0.3");
             Assert.Equal(1, album.m_iSelectedIndex);
+            play.Do("swipe 550 700 360 0.3");
+            Assert.Equal(0, album.m_iSelectedIndex);
         }
     }
 

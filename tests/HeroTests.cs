@@ -27,6 +27,28 @@ public class HeroTests
         }
     }
 
+    [Fact]
+    public void J3_AFingerOnEitherHalfOfTheScreenSteersTheHero()
+    {
+        using (Play play = new Play())
+        {
+            play.Start("wait 0.5");
+            play.Quiet();
+            Player hero = play.Game.m_Player;
+            play.Do("touch 1100 360 1");
+            Assert.Equal(10f, hero.transform.position.x, 3);
+            Assert.Equal(Direction.RIGHT, hero.m_Direction);
+            play.Do("touch 100 360 1");
+            Assert.Equal(0f, hero.transform.position.x, 3);
+            // A tap steps in the frame the finger is down and in the frame it is lifted.
+            play.Do("tap 1000 360");
+            Assert.Equal(2 * 10f / 60, hero.transform.position.x, 3);
+            play.Do("tap 200 360");
+            Assert.Equal(0f, hero.transform.position.x, 3);
+            Assert.Equal(Direction.LEFT, hero.m_Direction);
+        }
+    }
+
     /// <summary>
     /// A run with hero Index, alone.
     /// </summary>

@@ -112,6 +112,7 @@ public class MonsterTests
                 Enemy enemy = (Enemy)monster.GetComponent(kind);
                 enemy.Init(Direction.LEFT);
                 Assert.Contains(monster, game.m_MonsterList);
+                Assert.False(monster.GetComponent<_2dxFX_DestroyedFX>().enabled, kind.Name);
                 int score = game.m_Score;
                 Play.Until(() => !game.m_MonsterList.Contains(monster), 20, () =>
                 {
@@ -135,6 +136,7 @@ public class MonsterTests
         using (Play play = new Play())
         {
             Player hero = Own(play);
+            Assert.False(hero.m_curseEffect.enabled);
             GameObject apple = ObjectPool.Instance.GetGameObject<Apple>();
             apple.GetComponent<Apple>().Init(new Vector2(0, -5));
             play.Do("wait 0.5");

@@ -158,19 +158,19 @@ public class SettingsTests
             Assert.True(DataManager.Instance.GetMonsterData(19).m_bHave);
             Assert.True(DataManager.Instance.GetPlayerData(11).m_bHave);
 
-            play.Do("click GameManager ShowConsoleToggle");
-            Assert.True(Console.Instance.m_bShow);
-            Debug.Log("logged after the console opened");
-            play.Do("click GameManager ShowConsoleToggle");
-            Assert.False(Console.Instance.m_bShow);
-            Assert.DoesNotContain("console: logged after the console opened", play.Output);
-            play.Do("click GameManager ShowConsoleToggle");
-            Assert.Contains("console: logged after the console opened", play.Output);
-
             play.Quit();
-            play.Start("wait 0.1");
+            play.Start("wait 10");
             Assert.False(DataManager.Instance.GetMonsterData(19).m_bHave);
             Assert.False(DataManager.Instance.GetPlayerData(11).m_bHave);
+
+            // The console keeps the log from the game's first frame, and writes new lines while shown.
+            play.Do("click GameManager ShowConsoleToggle");
+            Assert.Contains("console: MonsterRegen:", play.Output);
+            Debug.Log("logged while shown");
+            Assert.Contains("console: logged while shown", play.Output);
+            play.Do("click GameManager ShowConsoleToggle");
+            Debug.Log("logged while hidden");
+            Assert.DoesNotContain("console: logged while hidden", play.Output);
         }
     }
 
