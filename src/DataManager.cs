@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine.UI;
 
 /// <summary>
@@ -121,9 +122,9 @@ public class DataManager : MonoSingleton<DataManager> {
     } 
     else 
     {
-      // The string was written with DateTime.ToString under the current culture. Parse reads it
-      // back under the current culture, so both must agree for the round trip to work.
-      m_NextCheckTime = DateTime.Parse (PlayerPrefs.GetString ("CheckTime"));
+      // The string was written with DateTime.ToString under the invariant culture, and Parse reads
+      // it back the same way, so a change of the device's region or date format keeps it readable.
+      m_NextCheckTime = DateTime.Parse (PlayerPrefs.GetString ("CheckTime"), CultureInfo.InvariantCulture);
     }
 
     // A missing "MovieTime" makes the video break available at once, and that moment is stored so
@@ -136,7 +137,7 @@ public class DataManager : MonoSingleton<DataManager> {
     }
     else
     {
-      m_MovieTime = DateTime.Parse(moviestr);
+      m_MovieTime = DateTime.Parse(moviestr, CultureInfo.InvariantCulture);
     }
     m_SelectedCharacter = PlayerPrefs.GetInt("SELECTCHARACTER");
 
@@ -381,7 +382,7 @@ public class DataManager : MonoSingleton<DataManager> {
 
   public void SaveMovieTime()
   {
-    PlayerPrefs.SetString("MovieTime", m_MovieTime.ToString());
+    PlayerPrefs.SetString("MovieTime", m_MovieTime.ToString(CultureInfo.InvariantCulture));
     PlayerPrefs.Save();
   }
 
@@ -435,7 +436,7 @@ public class DataManager : MonoSingleton<DataManager> {
   {
     m_NextCheckTime = Time;
 
-    PlayerPrefs.SetString ("CheckTime", m_NextCheckTime.ToString());
+    PlayerPrefs.SetString ("CheckTime", m_NextCheckTime.ToString(CultureInfo.InvariantCulture));
     PlayerPrefs.SetInt ("CheckCount", m_CheckCount);
     PlayerPrefs.Save();
 

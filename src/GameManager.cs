@@ -244,9 +244,8 @@ public class GameManager : MonoSingleton<GameManager>
 
         string BackgroundSpriteName = null;
 
-        // Random.Range with float arguments can in rare cases return exactly 3. That value matches
-        // no case and leaves the name null.
-        switch ((int)UnityEngine.Random.Range(0f, 3))
+        // Random.Range with int arguments excludes 3, so one of the three cases always matches.
+        switch (UnityEngine.Random.Range(0, 3))
         {
             case 0:
                 {

@@ -161,9 +161,9 @@ public class Gangsi : Enemy
             }
             else
             {
-                // A purely vertical hit keeps the sign of horizontal travel at speed velX. If
-                // Vel_in.x is exactly 0 this divides 0 by 0.
-                _rigidbody2D.velocity = new Vector2(velX * (Vel_in.x / Mathf.Abs(Vel_in.x)), _rigidbody2D.velocity.y);
+                // A purely vertical hit keeps the sign of horizontal travel at speed velX; with no
+                // horizontal travel it stays at 0.
+                _rigidbody2D.velocity = new Vector2(velX * (Vel_in.x == 0 ? 0 : Vel_in.x / Mathf.Abs(Vel_in.x)), _rigidbody2D.velocity.y);
             }
 
             if (contact.normal.y < 0)
@@ -218,8 +218,11 @@ public class Gangsi : Enemy
         // Total delay before moving again is 2 s here plus 0.15 s in JumpStart.
         yield return new WaitForSeconds(2f);
 
-
-        StartCoroutine(JumpStart());
+        // A body killed during the pause stays where it is.
+        if (m_Alive)
+        {
+            StartCoroutine(JumpStart());
+        }
     }
 
     IEnumerator JumpStart()
@@ -228,10 +231,11 @@ public class Gangsi : Enemy
         m_Status = GansiStatus.JUMP;
 
         yield return new WaitForSeconds(0.15f);
-        m_animator.Play("idle");
-        // Nothing here checks m_Alive, so a body killed during the pause is still given this
-        // velocity.
-        _rigidbody2D.velocity = Vel_in = SavedVel;
+        if (m_Alive)
+        {
+            m_animator.Play("idle");
+            _rigidbody2D.velocity = Vel_in = SavedVel;
+        }
     }
 
     public override void DieProcess(ref Collider2D col, int hit)

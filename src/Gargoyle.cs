@@ -171,7 +171,7 @@ public class Gargoyle : Enemy
 
             // Shrinks to 70% while keeping the sign of x scale, so the model's facing flip
             // survives.
-            LeanTween.scale(m_Model, new Vector3(0.7f * m_Model.transform.localScale.x, 0.7f, 1), 0.5f);
+            LeanTween.scale(m_Model, new Vector3(0.7f * m_Model.transform.localScale.x, 0.7f, 1), 0.5f).setOnComplete(BlockEnd);
         }
         else if(m_HP <= 0) //체력 0 (죽을때)
         {
@@ -197,6 +197,14 @@ public class Gargoyle : Enemy
 
             LeanTween.color(m_Model, new Color(0f, 0f, 0f), 0.1f).setEase(LeanTweenType.easeShake).setRepeat(5);
         }        
+    }
+
+    /// <summary>
+    /// Once shrunk, it flies on.
+    /// </summary>
+    void BlockEnd()
+    {
+        m_Status = ChaseStatus.CHASING;
     }
 
     void Destroy()

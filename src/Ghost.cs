@@ -157,9 +157,9 @@ public class Ghost : Enemy
             }
             else
             {
-                // A purely vertical hit keeps the sign of horizontal travel at speed velX. If
-                // Vel_in.x is exactly 0 this divides 0 by 0.
-                _rigidbody2D.velocity = new Vector2(velX * (Vel_in.x / Mathf.Abs(Vel_in.x)), _rigidbody2D.velocity.y);
+                // A purely vertical hit keeps the sign of horizontal travel at speed velX; with no
+                // horizontal travel it stays at 0.
+                _rigidbody2D.velocity = new Vector2(velX * (Vel_in.x == 0 ? 0 : Vel_in.x / Mathf.Abs(Vel_in.x)), _rigidbody2D.velocity.y);
             }
 
             if (contact.normal.y < 0)

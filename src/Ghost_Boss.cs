@@ -142,7 +142,7 @@ public class Ghost_Boss : Enemy
             }
             else
             {
-                _rigidbody2D.velocity = new Vector2(velX * (Vel_in.x / Mathf.Abs(Vel_in.x)), _rigidbody2D.velocity.y);
+                _rigidbody2D.velocity = new Vector2(velX * (Vel_in.x == 0 ? 0 : Vel_in.x / Mathf.Abs(Vel_in.x)), _rigidbody2D.velocity.y);
             }
 
             if (contact.normal.y < 0)

@@ -145,7 +145,7 @@ public class Ghost_b : Enemy
             {
                 // On a pure floor or ceiling hit, the horizontal speed is reset to velX, keeping
                 // the sign of the previous travel.
-                _rigidbody2D.velocity = new Vector2(velX * (Vel_in.x / Mathf.Abs(Vel_in.x)), _rigidbody2D.velocity.y);
+                _rigidbody2D.velocity = new Vector2(velX * (Vel_in.x == 0 ? 0 : Vel_in.x / Mathf.Abs(Vel_in.x)), _rigidbody2D.velocity.y);
             }
 
             if (contact.normal.y < 0)

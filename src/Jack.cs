@@ -147,7 +147,7 @@ public class Jack : Enemy
             {
                 // Keeps the previous horizontal sign at speed velX when the contact has no x
                 // normal.
-                _rigidbody2D.velocity = new Vector2(velX * (Vel_in.x / Mathf.Abs(Vel_in.x)), _rigidbody2D.velocity.y);
+                _rigidbody2D.velocity = new Vector2(velX * (Vel_in.x == 0 ? 0 : Vel_in.x / Mathf.Abs(Vel_in.x)), _rigidbody2D.velocity.y);
             }
 
             if (contact.normal.y < 0)

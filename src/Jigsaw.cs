@@ -106,6 +106,7 @@ public class Jigsaw : Enemy
     void Destroy()
     {
         MonoSingleton<GameManager>.Instance.m_MonsterList.Remove(gameObject);
+        m_DeadEffect.enabled = false;
         MonoSingleton<ObjectPool>.Instance.Release<Jigsaw>(this.gameObject);
     }
     IEnumerator DeadProcess()

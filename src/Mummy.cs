@@ -65,7 +65,11 @@ public class Mummy : Enemy
     IEnumerator MummyAlive()
     {
         yield return new WaitForSeconds(3f);
-        StartCoroutine(DeadProcess());
+        if (m_Alive)
+        {
+            m_Alive = false;
+            StartCoroutine(DeadProcess());
+        }
     }
 
     void FixedUpdate()

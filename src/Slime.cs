@@ -126,6 +126,7 @@ public class Slime : Enemy
     {
 		if (m_Status == ChaseStatus.CHASING || m_Status == ChaseStatus.START)
 		{
+			m_Status = ChaseStatus.CHASEEND;
 			m_Alive = false;
 			StartCoroutine(DeadProcess());
 		}
@@ -136,6 +137,7 @@ public class Slime : Enemy
 	/// </summary>
 	public override void DieProcess(ref Collider2D col, int hit)
 	{
+		m_Status = ChaseStatus.CHASEEND;
 		m_Alive = false;
 
 		StartCoroutine(DeadProcess());

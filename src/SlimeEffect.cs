@@ -15,6 +15,8 @@ public class SlimeEffect : MonoBehaviour
 	{
 		this.m_Parent = Parent;
 		base.gameObject.SetActive(true);
+		// CleanUP left it faded out; a zero duration shows it again at once.
+		LeanTween.alpha(base.gameObject, 1f, 0f);
 		if (Dir == Direction.LEFT)
 		{
 			base.transform.localScale = new Vector3(Mathf.Abs(base.transform.localScale.x), base.transform.localScale.y);

@@ -131,7 +131,7 @@ public class Slimer : Enemy
 			{
 				// A purely vertical contact keeps the cached travel direction but sets its
 				// magnitude to velX.
-				_rigidbody2D.velocity = new Vector2(velX * (Vel_in.x / Mathf.Abs(Vel_in.x)), _rigidbody2D.velocity.y);
+				_rigidbody2D.velocity = new Vector2(velX * (Vel_in.x == 0 ? 0 : Vel_in.x / Mathf.Abs(Vel_in.x)), _rigidbody2D.velocity.y);
 			}
 
 			// A ceiling hit sends the slime down at no less than 1 unit per second.

@@ -127,6 +127,8 @@ public class MonsterTests
                 Assert.True(scores == game.m_Score > score, kind.Name);
             }
             Assert.True(game.m_Player.GetAlive());
+            // Back from its pool, the killed Jigsaw shows no dissolve.
+            Assert.False(Take<Jigsaw>().m_DeadEffect.enabled);
         }
     }
 
@@ -174,6 +176,11 @@ public class MonsterTests
             play.Do("wait 0.6\nkey RightArrow 0.5");
             Assert.False(hero.m_bStun || hero.m_StunEffect.gameObject.activeSelf);
             Assert.True(hero.transform.position.x > x + 4);
+
+            // Slowed again after the effect faded out, it shows in full.
+            play.Spawn<Slime>(hero.transform.position + new Vector3(0.5f, 0, 1));
+            play.Do("wait 0.1");
+            Assert.Equal(1f, hero.m_SlimeEffect.GetComponent<SpriteRenderer>().color.a);
         }
     }
 
@@ -278,6 +285,18 @@ public class MonsterTests
                 Assert.Equal(5 * side, body.velocity.x, 3);
                 Assert.Equal(Mathf.Sqrt(2 * G * 11.75f), body.velocity.y, 3);
             }
+            // Dropped back onto the floor while it stands, it jumps on the spot.
+            Until(() => gangsi.m_Status == GansiStatus.WAIT, 5);
+            gangsi.transform.position += new Vector3(0, 0.5f);
+            Until(() => body.velocity.y > 0, 3);
+            Assert.Equal(0f, body.velocity.x);
+            // Killed while it stands, it is not launched again.
+            Until(() => gangsi.m_Status == GansiStatus.WAIT, 5);
+            play.Do("wait 1.5");
+            Play.Hit(gangsi);
+            play.Do("wait 0.9");
+            Assert.Equal("wait", gangsi.m_animator.currentState);
+            Assert.Equal(Vector2.zero, body.velocity);
         }
     }
 
@@ -409,9 +428,13 @@ public class MonsterTests
             Play.Hit(gargoyle);
             Assert.Equal(ChaseStatus.BLOCK, gargoyle.m_Status);
             Vector3 blocked = gargoyle.transform.position;
-            play.Do("wait 0.6");
+            play.Do("wait 0.4");
             Assert.Equal(blocked, gargoyle.transform.position);
+            // Shrunk in 0.5 s, it flies on.
+            play.Do("wait 0.2");
             Assert.Equal(new Vector3(0.7f, 0.7f, 1), gargoyle.m_Model.transform.localScale);
+            Assert.Equal(ChaseStatus.CHASING, gargoyle.m_Status);
+            Assert.True(gargoyle.transform.position.x < blocked.x);
             Play.Hit(gargoyle);
             Play.Hit(gargoyle);
             Assert.True(gargoyle.m_Alive);
@@ -556,6 +579,19 @@ public class MonsterTests
             Until(() => !slime.m_Alive, 2);
             Assert.InRange(Time.time - landed, 1.98f, 2.02f);
             Gone(play, slime, 0);
+
+            // Killed with under a second to live, it dissolves once.
+            slime = Take<Slime>();
+            slime.transform.position = new Vector3(-10 * side, 5, 1);
+            Until(() => slime.m_Status == ChaseStatus.CHASING, 3);
+            play.Do("wait 1.5");
+            Play.Hit(slime);
+            float dissolved = 0;
+            Play.Frames(0.9f, () =>
+            {
+                Assert.True(slime.m_DeadEffect.Destroyed >= dissolved);
+                dissolved = slime.m_DeadEffect.Destroyed;
+            });
         }
     }
 

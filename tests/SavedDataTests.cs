@@ -42,6 +42,19 @@ public class SavedDataTests
             Assert.False(data.CheckMovieTime());
             Assert.InRange((data.GetRemainRewardTime() - reward).TotalSeconds, -2, 1);
             Assert.IsType<StormTrooper>(GameManager.Instance.m_Player);
+
+            // The times come back after the machine's date format changed.
+            Play.OnMachine("ko-KR", () =>
+            {
+                DataManager.Instance.RewardTimeReset();
+                DataManager.Instance.ResetMovieTime();
+                reward = DataManager.Instance.GetRemainRewardTime();
+                play.Quit();
+            });
+            Play.OnMachine("en-US", () => play.Start("wait 1"));
+            Assert.False(DataManager.Instance.CheckRewardTime());
+            Assert.False(DataManager.Instance.CheckMovieTime());
+            Assert.InRange((DataManager.Instance.GetRemainRewardTime() - reward).TotalSeconds, -2, 1);
         }
     }
 }
