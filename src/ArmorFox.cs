@@ -17,10 +17,6 @@ public class ArmorFox : Enemy
 
 	public float m_fDefaultReloadTime = 5f;
 
-	public ArmorFox()
-	{
-	}
-
 	private void Start()
 	{
 	}

@@ -13,10 +13,6 @@ public class Bat : Enemy
 
 	public float startY = 5f;
 
-	public Bat()
-	{
-	}
-
 	public TypeSize GetTypeSize()
 	{
 		return this.m_NowType;

@@ -13,10 +13,6 @@ public class Bat_b : Enemy
 
 	public float startY = 5f;
 
-	public Bat_b()
-	{
-	}
-
 	public TypeSize GetTypeSize()
 	{
 		return this.m_NowType;

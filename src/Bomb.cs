@@ -12,10 +12,6 @@ public class Bomb : EnemyAmmo
 
 	private float m_fSpeed = 8f;
 
-	public Bomb()
-	{
-	}
-
 	public void Init(Vector2 PlayerPos)
 	{
 		this.sprite.color = new Color(1f, 1f, 1f, 0f);

@@ -13,10 +13,6 @@ public class Coffin : Enemy
 
 	public BoxCollider2D m_colider;
 
-	public Coffin()
-	{
-	}
-
 	private void Start()
 	{
 	}

@@ -5,10 +5,6 @@ public class DieSCR : MonoBehaviour
 {
 	public Image m_DieImg;
 
-	public DieSCR()
-	{
-	}
-
 	private void Start()
 	{
 	}
@@ -30,7 +26,7 @@ public class DieSCR : MonoBehaviour
 		MonoSingleton<AudioManager>.Instance.PlaySFX(MonoSingleton<AudioClipCache>.Instance.GetAudioClip("Camera"));
 		// Zooms to 2x over one second, then Shake springs it on to 2.3x. The scale is never reset
 		// here, so a second Init starts from the last scale.
-		LeanTween.scale(this.m_DieImg.gameObject, new Vector3(2f, 2f, 1f), 1f).setEase(LeanTweenType.easeInQuad).setOnComplete(new System.Action(this.Shake));
+		LeanTween.scale(this.m_DieImg.gameObject, new Vector3(2f, 2f, 1f), 1f).setEase(LeanTweenType.easeInQuad).setOnComplete(this.Shake);
 	}
 
 	private void Shake()

@@ -9,10 +9,6 @@ public class Dokebi : Enemy
 
 	public float m_LifeTime;
 
-	public Dokebi()
-	{
-	}
-
 	private void Start()
 	{
 	}
@@ -72,11 +68,11 @@ public class Dokebi : Enemy
 		if (this.m_Dir == Direction.LEFT)
 		{
 			// Backs 2 units away over 0.5 s, then releases with no dissolve or score.
-			LeanTween.moveX(base.gameObject, base.transform.position.x - 2f, 0.5f).setOnComplete(new System.Action(this.Destroy));
+			LeanTween.moveX(base.gameObject, base.transform.position.x - 2f, 0.5f).setOnComplete(this.Destroy);
 		}
 		else
 		{
-			LeanTween.moveX(base.gameObject, base.transform.position.x + 2f, 0.5f).setOnComplete(new System.Action(this.Destroy));
+			LeanTween.moveX(base.gameObject, base.transform.position.x + 2f, 0.5f).setOnComplete(this.Destroy);
 		}
 	}
 

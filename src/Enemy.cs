@@ -27,10 +27,6 @@ public class Enemy : MonoBehaviour
 	/// </summary>
 	public string m_DieScrName = string.Empty;
 
-	public Enemy()
-	{
-	}
-
 	/// <summary>
 	/// Spawning goes through here so each enemy is added to the monster list; each subclass Destroy
 	/// removes it again.

@@ -13,10 +13,6 @@ public class EnemyAmmo : MonoBehaviour
 	/// </summary>
 	public string m_DieScrName = string.Empty;
 
-	public EnemyAmmo()
-	{
-	}
-
 	public EnemyAmmoType GetAmmoType()
 	{
 		return this.m_Type;

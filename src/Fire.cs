@@ -8,10 +8,6 @@ public class Fire : EnemyAmmo
 
 	private float m_fSpeed = 6f;
 
-	public Fire()
-	{
-	}
-
 	public void Init(Vector2 PlayerPos)
 	{
 		// Starts fully transparent and fades in over 0.2 s so a reused pooled object does not pop

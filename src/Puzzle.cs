@@ -12,10 +12,6 @@ public class Puzzle : EnemyAmmo
     public Animator animator;
     float m_fSpeed = 6.0f;
 
-    public Puzzle()
-    {
-    }
-
     public void Init(Vector2 StartPos, Vector2 PlayerPos)
     {
         // Starts fully transparent and fades in over 0.2 s.

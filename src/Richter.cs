@@ -35,7 +35,7 @@ public class Richter : Player
 	{
 		this.m_bDie = true;
 		// Hops up 2, then drops 10. Game end is requested at once, not after the tween.
-		LeanTween.moveY(base.gameObject, base.transform.position.y + 2f, 0.2f).setOnComplete(new Action(this.DieProcess2));
+		LeanTween.moveY(base.gameObject, base.transform.position.y + 2f, 0.2f).setOnComplete(this.DieProcess2);
 		MonoSingleton<GameManager>.Instance.GameEndProcess(DieSCRfile);
 	}
 

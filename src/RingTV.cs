@@ -6,10 +6,6 @@ public class RingTV : Enemy
 {
 	public Direction m_FlyDirection;
 
-	public RingTV()
-	{
-	}
-
 	void Start()
 	{
 	}

@@ -41,7 +41,7 @@ public class Rocker : Player
 	public override void DieProcess(string DieSCRfile)
 	{
 		this.m_bDie = true;
-		LeanTween.moveY(base.gameObject, base.transform.position.y + 2f, 0.2f).setOnComplete(new Action(this.DieProcess2));
+		LeanTween.moveY(base.gameObject, base.transform.position.y + 2f, 0.2f).setOnComplete(this.DieProcess2);
 		MonoSingleton<GameManager>.Instance.GameEndProcess(DieSCRfile);
 	}
 

@@ -8,10 +8,6 @@ public class Sadako : Enemy
     public ChaseStatus m_Status;
     public float m_LifeTime;
 
-    public Sadako()
-    {
-    }
-
     void Start()
     {
     }

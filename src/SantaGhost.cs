@@ -17,10 +17,6 @@ public class SantaGhost : Enemy
     public float m_fReloadTime;
     public float m_fDefaultReloadTime = 0.7f;
 
-    public SantaGhost()
-    {
-    }
-
     void Start()
     {
     }

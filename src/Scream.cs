@@ -17,10 +17,6 @@ public class Scream : Enemy
 	public float m_fReloadTime;
 	float m_fDefaultReloadTime = 1.5f;
 
-	public Scream()
-	{
-	}
-
 	void Start()
 	{
 	}

@@ -7,7 +7,7 @@ public class Sister : Player
 	{
 		this.m_speed = 5f;
 		// Starting with a full interval delays the first shot by 0.7 s of countdown.
-		this.m_RemainFire = (this.m_DefaultReaminFire = 0.7f);
+		this.m_RemainFire = this.m_DefaultReaminFire = 0.7f;
 	}
 
 	public override void Attack()
@@ -27,7 +27,7 @@ public class Sister : Player
 	public override void DieProcess(string DieSCRfile)
 	{
 		this.m_bDie = true;
-		LeanTween.moveY(base.gameObject, base.transform.position.y + 2f, 0.2f).setOnComplete(new Action(this.DieProcess2));
+		LeanTween.moveY(base.gameObject, base.transform.position.y + 2f, 0.2f).setOnComplete(this.DieProcess2);
 		MonoSingleton<GameManager>.Instance.GameEndProcess(DieSCRfile);
 	}
 
@@ -39,11 +39,11 @@ public class Sister : Player
 	public override void FeverStart()
 	{
 		// Fever also resets the running cooldown, so the next shot waits the new interval.
-		this.m_RemainFire = (this.m_DefaultReaminFire = 0.3f);
+		this.m_RemainFire = this.m_DefaultReaminFire = 0.3f;
 	}
 
 	public override void FeverEnd()
 	{
-		this.m_RemainFire = (this.m_DefaultReaminFire = 0.7f);
+		this.m_RemainFire = this.m_DefaultReaminFire = 0.7f;
 	}
 }

@@ -12,10 +12,6 @@ public class Slime : Enemy
 	public ChaseStatus m_Status;
 	public float m_LifeTime;
 
-	public Slime()
-	{
-	}
-
 	void Start()
 	{
 	}

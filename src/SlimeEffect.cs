@@ -46,9 +46,8 @@ public class SlimeEffect : MonoBehaviour
 
 	private IEnumerator DeadProcess()
 	{
-		LeanTween.alpha(base.gameObject, 0f, 1f).setOnComplete(new Action(this.Destroy));
+		LeanTween.alpha(base.gameObject, 0f, 1f).setOnComplete(this.Destroy);
 		yield return null;
-		yield break;
 	}
 
 	private void Destroy()

@@ -16,10 +16,6 @@ public class Slimer : Enemy
     public int m_HP;
 	public Vector2 SavedVel;
 
-	public Slimer ()
-	{
-	}
-
 	public TypeSize GetTypeSize()
 	{
 		return m_NowType;

@@ -8,7 +8,7 @@ public class Smoke : Player
 {
 	public override void Init()
 	{
-		this.m_RemainFire = (this.m_DefaultReaminFire = 1f);
+		this.m_RemainFire = this.m_DefaultReaminFire = 1f;
 	}
 
 	public override void Attack()
@@ -28,7 +28,7 @@ public class Smoke : Player
 	public override void DieProcess(string DieSCRfile)
 	{
 		this.m_bDie = true;
-		LeanTween.moveY(base.gameObject, base.transform.position.y + 2f, 0.2f).setOnComplete(new Action(this.DieProcess2));
+		LeanTween.moveY(base.gameObject, base.transform.position.y + 2f, 0.2f).setOnComplete(this.DieProcess2);
 		MonoSingleton<GameManager>.Instance.GameEndProcess(DieSCRfile);
 	}
 

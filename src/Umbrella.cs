@@ -20,7 +20,6 @@ public class Umbrella : MonoBehaviour
 		// Resets to the idle clip before release so reuse starts in a known state.
 		this.m_animator.Play("umbrellaidle");
 		MonoSingleton<ObjectPool>.Instance.Release<Umbrella>(base.gameObject);
-		yield break;
 	}
 
 	private void OnTriggerEnter2D(Collider2D col)

@@ -11,10 +11,6 @@ public class VirgineGhost : Enemy
     public Vector2 Vel_in = new Vector2(10.0f, 5.0f);
     public float startY = 5.0f;
 
-	public VirgineGhost ()
-	{
-	}
-
 	public TypeSize GetTypeSize()
 	{
 		return m_NowType;

@@ -14,10 +14,6 @@ public class Werewolf : Enemy
 	public ChaseStatus m_Status;
 	public Vector3 m_NextTargetPos;
 
-	public Werewolf ()
-	{
-	}
-
 	public TypeSize GetTypeSize()
 	{
 		return m_NowType;

@@ -27,7 +27,6 @@ public class Whip : MonoBehaviour
 		this.m_parent.SetIdle();
 		this.m_animator.Play("whip_idle");
 		base.gameObject.SetActive(false);
-		yield break;
 	}
 
 	private void OnTriggerEnter2D(Collider2D col)

@@ -14,10 +14,6 @@ public class Witch : Enemy
 	public float m_fReloadTime;
 	public float m_fDefaultReloadTime = 0.7f;
 
-	public Witch ()
-	{
-	}
-
 	void Start()
 	{
 

@@ -13,10 +13,6 @@ public class Witch_b : Enemy
 	public float m_fReloadTime;
 	public float m_fDefaultReloadTime = 3.0f;
 
-	public Witch_b ()
-	{
-	}
-
 	void Start()
 	{
 
