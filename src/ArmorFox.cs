@@ -41,18 +41,17 @@ public class ArmorFox : Enemy
 			base.transform.position = PosOverride;
 		}
 		this.m_FlyDirection = Dir;
-		float single = 0f;
-		single = -3f;
+		float fPosY = -3f;
 		base.transform.localScale = new Vector3(1f, 1f, 1f);
 		if (Dir == Direction.LEFT)
 		{
-			base.transform.position = new Vector3(16f, single, 1f);
-			this.m_EndPos = new Vector3(-16f, single, 1f);
+			base.transform.position = new Vector3(16f, fPosY, 1f);
+			this.m_EndPos = new Vector3(-16f, fPosY, 1f);
 		}
 		else if (Dir == Direction.RIGHT)
 		{
-			base.transform.position = new Vector3(-16f, single, 1f);
-			this.m_EndPos = new Vector3(16f, single, 1f);
+			base.transform.position = new Vector3(-16f, fPosY, 1f);
+			this.m_EndPos = new Vector3(16f, fPosY, 1f);
 		}
 		this.m_oldPosX = base.transform.position.x;
 		this._rigidbody2D.gravityScale = 0f;
@@ -140,8 +139,8 @@ public class ArmorFox : Enemy
 		// Range(0, 100) gives 0–99, so <= 10 is 11 of 100 values, an 11% drop chance.
 		if (UnityEngine.Random.Range(0, 100) <= 10)
 		{
-			GameObject gameObject = MonoSingleton<ObjectPool>.Instance.GetGameObject<Cross>();
-			gameObject.GetComponent<Cross>().Init(base.transform.position);
+			GameObject obj = MonoSingleton<ObjectPool>.Instance.GetGameObject<Cross>();
+			obj.GetComponent<Cross>().Init(base.transform.position);
 		}
 		// m_Alive is already false, so FixedUpdate stops moving the fox while it dissolves.
 		base.StartCoroutine(this.DeadProcess());
@@ -162,15 +161,15 @@ public class ArmorFox : Enemy
 	private IEnumerator DeadProcess()
 	{
 		this.m_DeadEffect.enabled = true;
-		float single = 0f;
-		while (single < 1f)
+		float fValue = 0f;
+		while (fValue < 1f)
 		{
-			single += Time.deltaTime;
-			if (single > 1f)
+			fValue += Time.deltaTime;
+			if (fValue > 1f)
 			{
-				single = 1f;
+				fValue = 1f;
 			}
-			this.m_DeadEffect.Destroyed = single;
+			this.m_DeadEffect.Destroyed = fValue;
 			yield return null;
 		}
 		this.Destroy();

@@ -83,12 +83,12 @@ public class Bat : Enemy
 	/// </summary>
 	private IEnumerator BatInit()
 	{
-		int num = 0;
-		while (num < 10)
+		int step = 0;
+		while (step < 10)
 		{
 			yield return new WaitForSeconds(0.1f);
-			base.transform.localScale = new Vector3((float)num * 0.1f, (float)num * 0.1f, 1f);
-			num++;
+			base.transform.localScale = new Vector3(step * 0.1f, step * 0.1f, 1f);
+			step++;
 		}
 	}
 
@@ -126,9 +126,8 @@ public class Bat : Enemy
 		{
 			// Reflects the stored incoming velocity about the first contact normal, giving a
 			// speed-preserving bounce.
-			ContactPoint2D contactPoint2D = coll.contacts[0];
-			Vector3 vector3 = Vector3.Reflect(this.Vel_in, contactPoint2D.normal);
-			this._rigidbody2D.velocity = vector3;
+			ContactPoint2D contact = coll.contacts[0];
+			this._rigidbody2D.velocity = Vector3.Reflect(this.Vel_in, contact.normal);
 		}
 	}
 
@@ -140,8 +139,8 @@ public class Bat : Enemy
 		// Range(0, 100) gives 0–99, so <= 10 is an 11% drop chance.
 		if (UnityEngine.Random.Range(0, 100) <= 10)
 		{
-			GameObject gameObject = MonoSingleton<ObjectPool>.Instance.GetGameObject<Cross>();
-			gameObject.GetComponent<Cross>().Init(base.transform.position);
+			GameObject obj = MonoSingleton<ObjectPool>.Instance.GetGameObject<Cross>();
+			obj.GetComponent<Cross>().Init(base.transform.position);
 		}
 		base.StartCoroutine(this.DeadProcess());
 	}
@@ -156,16 +155,16 @@ public class Bat : Enemy
 	private IEnumerator DeadProcess()
 	{
 		this.m_DeadEffect.enabled = true;
-		float single = 0f;
-		while (single < 1f)
+		float fValue = 0f;
+		while (fValue < 1f)
 		{
 			// Twice the rate of the other enemies, so the dissolve lasts about 0.5 s.
-			single += 2f * Time.deltaTime;
-			if (single > 1f)
+			fValue += 2f * Time.deltaTime;
+			if (fValue > 1f)
 			{
-				single = 1f;
+				fValue = 1f;
 			}
-			this.m_DeadEffect.Destroyed = single;
+			this.m_DeadEffect.Destroyed = fValue;
 			yield return null;
 		}
 		this.Destroy();

@@ -56,15 +56,15 @@ public class Bat_b : Enemy
 		}
 		// Instead of the player, the target is a random point on the bottom line y = -10, so this
 		// bat dives across the screen.
-		Vector3 vector3 = new Vector3(UnityEngine.Random.Range(-15f, 15f), -10f, 1f);
+		Vector3 target = new Vector3(UnityEngine.Random.Range(-15f, 15f), -10f, 1f);
 		// A single impulse of 400 toward that point; after that only physics and bounces move it.
-		this._rigidbody2D.AddForce((vector3 - base.gameObject.transform.position).normalized * 400f);
+		this._rigidbody2D.AddForce((target - base.gameObject.transform.position).normalized * 400f);
 		// Faces the dive target: positive x scale when the target is to the left.
-		if (vector3.x < base.transform.position.x)
+		if (target.x < base.transform.position.x)
 		{
 			base.transform.localScale = new Vector3(Mathf.Abs(base.transform.localScale.x), base.transform.localScale.y, 0f);
 		}
-		else if (vector3.x > base.transform.position.x)
+		else if (target.x > base.transform.position.x)
 		{
 			base.transform.localScale = new Vector3(-Mathf.Abs(base.transform.localScale.x), base.transform.localScale.y, 0f);
 		}
@@ -84,12 +84,12 @@ public class Bat_b : Enemy
 	/// </summary>
 	private IEnumerator BatInit()
 	{
-		int num = 0;
-		while (num < 10)
+		int step = 0;
+		while (step < 10)
 		{
 			yield return new WaitForSeconds(0.1f);
-			base.transform.localScale = new Vector3((float)num * 0.1f, (float)num * 0.1f, 1f);
-			num++;
+			base.transform.localScale = new Vector3(step * 0.1f, step * 0.1f, 1f);
+			step++;
 		}
 	}
 
@@ -123,10 +123,9 @@ public class Bat_b : Enemy
 	{
 		if (base.m_Alive)
 		{
-			ContactPoint2D contactPoint2D = coll.contacts[0];
+			ContactPoint2D contact = coll.contacts[0];
 			// Reflects the stored incoming velocity about the first contact normal.
-			Vector3 vector3 = Vector3.Reflect(this.Vel_in, contactPoint2D.normal);
-			this._rigidbody2D.velocity = vector3;
+			this._rigidbody2D.velocity = Vector3.Reflect(this.Vel_in, contact.normal);
 		}
 	}
 
@@ -138,8 +137,8 @@ public class Bat_b : Enemy
 		// An 11% drop chance: 0–10 out of 0–99.
 		if (UnityEngine.Random.Range(0, 100) <= 10)
 		{
-			GameObject gameObject = MonoSingleton<ObjectPool>.Instance.GetGameObject<Cross>();
-			gameObject.GetComponent<Cross>().Init(base.transform.position);
+			GameObject obj = MonoSingleton<ObjectPool>.Instance.GetGameObject<Cross>();
+			obj.GetComponent<Cross>().Init(base.transform.position);
 		}
 		base.StartCoroutine(this.DeadProcess());
 	}
@@ -154,16 +153,16 @@ public class Bat_b : Enemy
 	private IEnumerator DeadProcess()
 	{
 		this.m_DeadEffect.enabled = true;
-		float single = 0f;
-		while (single < 1f)
+		float fValue = 0f;
+		while (fValue < 1f)
 		{
 			// Twice the usual rate, so the dissolve lasts about 0.5 s.
-			single += 2f * Time.deltaTime;
-			if (single > 1f)
+			fValue += 2f * Time.deltaTime;
+			if (fValue > 1f)
 			{
-				single = 1f;
+				fValue = 1f;
 			}
-			this.m_DeadEffect.Destroyed = single;
+			this.m_DeadEffect.Destroyed = fValue;
 			yield return null;
 		}
 		this.Destroy();

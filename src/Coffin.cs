@@ -126,8 +126,8 @@ public class Coffin : Enemy
 		base.m_Alive = false;
 		if (UnityEngine.Random.Range(0, 100) <= 10)
 		{
-			GameObject gameObject = MonoSingleton<ObjectPool>.Instance.GetGameObject<Cross>();
-			gameObject.GetComponent<Cross>().Init(base.transform.position);
+			GameObject obj = MonoSingleton<ObjectPool>.Instance.GetGameObject<Cross>();
+			obj.GetComponent<Cross>().Init(base.transform.position);
 		}
 		base.StartCoroutine(this.DeadProcess());
 	}
@@ -142,15 +142,15 @@ public class Coffin : Enemy
 	private IEnumerator DeadProcess()
 	{
 		this.m_DeadEffect.enabled = true;
-		float single = 0f;
-		while (single < 1f)
+		float fValue = 0f;
+		while (fValue < 1f)
 		{
-			single += Time.deltaTime;
-			if (single > 1f)
+			fValue += Time.deltaTime;
+			if (fValue > 1f)
 			{
-				single = 1f;
+				fValue = 1f;
 			}
-			this.m_DeadEffect.Destroyed = single;
+			this.m_DeadEffect.Destroyed = fValue;
 			yield return null;
 		}
 		this.Destroy();

@@ -63,8 +63,8 @@ public class Dokebi : Enemy
 	private void AttackEnd()
 	{
 		base.m_Alive = false;
-		GameObject gameObject = MonoSingleton<ObjectPool>.Instance.GetGameObject<Stunner>();
-		gameObject.GetComponent<Stunner>().Init(base.transform.position, MonoSingleton<GameManager>.Instance.m_Player.transform.position);
+		GameObject obj = MonoSingleton<ObjectPool>.Instance.GetGameObject<Stunner>();
+		obj.GetComponent<Stunner>().Init(base.transform.position, MonoSingleton<GameManager>.Instance.m_Player.transform.position);
 		if (this.m_Dir == Direction.LEFT)
 		{
 			// Backs 2 units away over 0.5 s, then releases with no dissolve or score.
@@ -101,15 +101,15 @@ public class Dokebi : Enemy
 	{
 		// The effect is turned on but never turned off again in Destroy.
 		this.m_DeadEffect.enabled = true;
-		float single = 0f;
-		while (single < 1f)
+		float fValue = 0f;
+		while (fValue < 1f)
 		{
-			single += Time.deltaTime;
-			if (single > 1f)
+			fValue += Time.deltaTime;
+			if (fValue > 1f)
 			{
-				single = 1f;
+				fValue = 1f;
 			}
-			this.m_DeadEffect.Destroyed = single;
+			this.m_DeadEffect.Destroyed = fValue;
 			yield return null;
 		}
 		this.Destroy();

@@ -137,7 +137,6 @@ public class GachaProcess : MonoBehaviour
 
                 m_Text.text = MonoSingleton<LocalizationManager>.Instance.Localize("EXORFAILURE");
 
-		        	int MonsterIndex = iValue;
 
 		        	// Duplicates are allowed: an owned entry is left as is, yet the crosses are
 		        	// still spent.

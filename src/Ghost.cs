@@ -222,19 +222,19 @@ public class Ghost : Enemy
         if (col.gameObject.GetComponent<Ghost>().GetTypeSize() == TypeSize.BIG)
         {
             // The two children leave in opposite directions from the same point.
-            GameObject refItem3 = MonoSingleton<ObjectPool>.Instance.GetGameObject<Ghost>();
-            refItem3.GetComponent<Ghost>().InitEnemy(TypeSize.MID, Direction.LEFT, true, trans.position);
+            GameObject leftGhost = MonoSingleton<ObjectPool>.Instance.GetGameObject<Ghost>();
+            leftGhost.GetComponent<Ghost>().InitEnemy(TypeSize.MID, Direction.LEFT, true, trans.position);
 
-            GameObject refItem4 = MonoSingleton<ObjectPool>.Instance.GetGameObject<Ghost>();
-            refItem4.GetComponent<Ghost>().InitEnemy(TypeSize.MID, Direction.RIGHT, true, trans.position);
+            GameObject rightGhost = MonoSingleton<ObjectPool>.Instance.GetGameObject<Ghost>();
+            rightGhost.GetComponent<Ghost>().InitEnemy(TypeSize.MID, Direction.RIGHT, true, trans.position);
         }
         else if (col.gameObject.GetComponent<Ghost>().GetTypeSize() == TypeSize.MID)
         {
-            GameObject refItem3 = MonoSingleton<ObjectPool>.Instance.GetGameObject<Ghost>();
-            refItem3.GetComponent<Ghost>().InitEnemy(TypeSize.SMALL, Direction.LEFT, true, trans.position);
+            GameObject leftGhost = MonoSingleton<ObjectPool>.Instance.GetGameObject<Ghost>();
+            leftGhost.GetComponent<Ghost>().InitEnemy(TypeSize.SMALL, Direction.LEFT, true, trans.position);
 
-            GameObject refItem4 = MonoSingleton<ObjectPool>.Instance.GetGameObject<Ghost>();
-            refItem4.GetComponent<Ghost>().InitEnemy(TypeSize.SMALL, Direction.RIGHT, true, trans.position);
+            GameObject rightGhost = MonoSingleton<ObjectPool>.Instance.GetGameObject<Ghost>();
+            rightGhost.GetComponent<Ghost>().InitEnemy(TypeSize.SMALL, Direction.RIGHT, true, trans.position);
         }
 
 

@@ -202,9 +202,9 @@ public class Ghost_Boss : Enemy
 
             // The spawn point comes from col, not from the boss itself.
             Transform trans = col.gameObject.transform;
-            GameObject refItem3 = MonoSingleton<ObjectPool>.Instance.GetGameObject<Ghost>();
+            GameObject smallGhost = MonoSingleton<ObjectPool>.Instance.GetGameObject<Ghost>();
             // The cast assumes Direction's first two values are 0 and 1.
-            refItem3.GetComponent<Ghost>().InitEnemy(TypeSize.SMALL, (Direction)Random.Range(0, 2), true, trans.position);
+            smallGhost.GetComponent<Ghost>().InitEnemy(TypeSize.SMALL, (Direction)Random.Range(0, 2), true, trans.position);
 
             if(m_hp <= 0)
             {

@@ -11,7 +11,7 @@ public class Player : MonoBehaviour
 	{
 		// Touch x is in pixels from the left edge. Subtracting half the screen width puts 0 at the
 		// screen centre for the steering comparison.
-		this._halfWidth = (float)Screen.width * 0.5f;
+		this._halfWidth = Screen.width * 0.5f;
 		// Init runs before the sprite and effects are fetched, so a subclass Init must not touch
 		// them.
 		this.Init();
@@ -19,11 +19,11 @@ public class Player : MonoBehaviour
 		this.m_curseEffect = base.GetComponent<_2dxFX_Jelly>();
 		this.m_curseEffect.Heat = 4f;
 		// One slime and one stun effect are created per player and reused by toggling them active.
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefebs/SlimeEffect"));
-		this.m_SlimeEffect = gameObject.GetComponent<SlimeEffect>();
+		GameObject slimeEffectObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefebs/SlimeEffect"));
+		this.m_SlimeEffect = slimeEffectObject.GetComponent<SlimeEffect>();
 		this.m_SlimeEffect.gameObject.SetActive(false);
-		GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefebs/StunEffect"));
-		this.m_StunEffect = gameObject2.GetComponent<StunEffect>();
+		GameObject stunEffectObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefebs/StunEffect"));
+		this.m_StunEffect = stunEffectObject.GetComponent<StunEffect>();
 		this.m_StunEffect.gameObject.SetActive(false);
 		this.m_bFever = false;
 	}
@@ -61,32 +61,32 @@ public class Player : MonoBehaviour
 			{
 				if (Input.touchCount > 0)
 				{
-					float num = Input.GetTouch(0).position.x - this._halfWidth;
+					float touchX = Input.GetTouch(0).position.x - this._halfWidth;
 					// Only the sign of this difference is used; the magnitude is replaced by a
 					// fixed 200.
-					float num2 = num - base.transform.localPosition.x;
+					float move = touchX - base.transform.localPosition.x;
 					// Curse reverses the direction. Curse and slow timers only count down on
 					// frames with input, so standing still keeps them active.
 					if (!this.m_bCurse)
 					{
-						if (num2 > 0f)
+						if (move > 0f)
 						{
-							num2 = 200f;
+							move = 200f;
 						}
 						else
 						{
-							num2 = -200f;
+							move = -200f;
 						}
 					}
 					else
 					{
-						if (num2 > 0f)
+						if (move > 0f)
 						{
-							num2 = -200f;
+							move = -200f;
 						}
 						else
 						{
-							num2 = 200f;
+							move = 200f;
 						}
 						this.m_fCurseRemain -= Time.deltaTime;
 						if (this.m_fCurseRemain < 0f)
@@ -100,7 +100,7 @@ public class Player : MonoBehaviour
 					{
 						// Slow gives 60% speed. With m_speed 5 and a 0.02 s frame, the step is
 						// 0.12 units instead of 0.2.
-						num2 *= 0.6f;
+						move *= 0.6f;
 						this.m_fSlowRemain -= Time.deltaTime;
 						if (this.m_fSlowRemain < 0f)
 						{
@@ -109,7 +109,7 @@ public class Player : MonoBehaviour
 						}
 					}
 					// The step is m_speed * deltaTime * 2 units, e.g. 5 * 0.02 * 200 * 0.01 = 0.2.
-					base.transform.Translate(this.m_speed * Time.deltaTime * num2 * 0.01f, 0f, 0f);
+					base.transform.Translate(this.m_speed * Time.deltaTime * move * 0.01f, 0f, 0f);
 					// Keeps x within -17.5..17.5. Pushing against an edge leaves x unchanged, so
 					// there is no walk animation and no attack cancel.
 					base.transform.position = new Vector3(Mathf.Clamp(base.transform.position.x, -17.5f, 17.5f), base.transform.position.y, base.transform.position.z);
@@ -142,14 +142,14 @@ public class Player : MonoBehaviour
 				}
 				else if (Input.GetKey(KeyCode.LeftArrow))
 				{
-					float num3 = 0f;
+					float move = 0f;
 					if (!this.m_bCurse)
 					{
-						num3 = -200f;
+						move = -200f;
 					}
 					else
 					{
-						num3 = 200f;
+						move = 200f;
 						this.m_fCurseRemain -= Time.deltaTime;
 						if (this.m_fCurseRemain < 0f)
 						{
@@ -160,7 +160,7 @@ public class Player : MonoBehaviour
 					}
 					if (this.m_bSlow)
 					{
-						num3 *= 0.6f;
+						move *= 0.6f;
 						this.m_fSlowRemain -= Time.deltaTime;
 						if (this.m_fSlowRemain < 0f)
 						{
@@ -168,7 +168,7 @@ public class Player : MonoBehaviour
 							this.m_SlimeEffect.CleanUP();
 						}
 					}
-					base.transform.Translate(this.m_speed * Time.deltaTime * num3 * 0.01f, 0f, 0f);
+					base.transform.Translate(this.m_speed * Time.deltaTime * move * 0.01f, 0f, 0f);
 					base.transform.position = new Vector3(Mathf.Clamp(base.transform.position.x, -17.5f, 17.5f), base.transform.position.y, base.transform.position.z);
 					if (x - base.transform.position.x > 0f)
 					{
@@ -195,14 +195,14 @@ public class Player : MonoBehaviour
 				}
 				else if (Input.GetKey(KeyCode.RightArrow))
 				{
-					float num4 = 0f;
+					float move = 0f;
 					if (!this.m_bCurse)
 					{
-						num4 = 200f;
+						move = 200f;
 					}
 					else
 					{
-						num4 = -200f;
+						move = -200f;
 						this.m_fCurseRemain -= Time.deltaTime;
 						if (this.m_fCurseRemain < 0f)
 						{
@@ -213,7 +213,7 @@ public class Player : MonoBehaviour
 					}
 					if (this.m_bSlow)
 					{
-						num4 *= 0.6f;
+						move *= 0.6f;
 						this.m_fSlowRemain -= Time.deltaTime;
 						if (this.m_fSlowRemain < 0f)
 						{
@@ -221,7 +221,7 @@ public class Player : MonoBehaviour
 							this.m_SlimeEffect.CleanUP();
 						}
 					}
-					base.transform.Translate(this.m_speed * Time.deltaTime * num4 * 0.01f, 0f, 0f);
+					base.transform.Translate(this.m_speed * Time.deltaTime * move * 0.01f, 0f, 0f);
 					base.transform.position = new Vector3(Mathf.Clamp(base.transform.position.x, -17.5f, 17.5f), base.transform.position.y, base.transform.position.z);
 					if (x - base.transform.position.x > 0f)
 					{

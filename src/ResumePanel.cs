@@ -32,10 +32,10 @@ public class ResumePanel : MonoBehaviour
 
 	public static void TimeCheck()
 	{
-		float realtimeSinceStartup = Time.realtimeSinceStartup;
-		float num = realtimeSinceStartup - ResumePanel._timeAtLastFrame;
-		ResumePanel._timeAtLastFrame = realtimeSinceStartup;
-		ResumePanel.m_Count -= num;
+		float now = Time.realtimeSinceStartup;
+		float elapsed = now - ResumePanel._timeAtLastFrame;
+		ResumePanel._timeAtLastFrame = now;
+		ResumePanel.m_Count -= elapsed;
 		ResumePanel.m_CountText.text = ((int)ResumePanel.m_Count).ToString();
 		if (ResumePanel.m_Count <= 1f)
 		{

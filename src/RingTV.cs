@@ -59,8 +59,8 @@ public class RingTV : Enemy
 
 	void RegenSadako()
     {
-		GameObject beeObject = MonoSingleton<ObjectPool>.Instance.GetGameObject<Sadako>();
-		beeObject.GetComponent<Sadako>().InitEnemy(new Vector2(transform.position.x, transform.position.y));
+		GameObject sadakoObject = MonoSingleton<ObjectPool>.Instance.GetGameObject<Sadako>();
+		sadakoObject.GetComponent<Sadako>().InitEnemy(new Vector2(transform.position.x, transform.position.y));
 
 		StartCoroutine(TVDestroy());
 	}

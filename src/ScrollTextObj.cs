@@ -14,8 +14,8 @@ public class ScrollTextObj : MonoBehaviour
 		// The screen position is set after parenting; false keeps the prefab's local values.
 		this.DamageTextUI.transform.position = Camera.main.WorldToScreenPoint(TargetPos);
 		this.DamageTextUI.GetComponent<Text>().text = "+" + Value.ToString();
-		RectTransform component = this.DamageTextUI.GetComponent<RectTransform>();
-		LeanTween.moveY(this.DamageTextUI.GetComponent<RectTransform>(), component.anchoredPosition.y + 150f, 3f).setEase(LeanTweenType.easeOutQuint).setOnComplete(this.DamageTextObjProc);
+		RectTransform rectTransform = this.DamageTextUI.GetComponent<RectTransform>();
+		LeanTween.moveY(this.DamageTextUI.GetComponent<RectTransform>(), rectTransform.anchoredPosition.y + 150f, 3f).setEase(LeanTweenType.easeOutQuint).setOnComplete(this.DamageTextObjProc);
 		LeanTween.textAlpha(this.DamageTextUI.GetComponent<RectTransform>(), 0f, 1.8f).setEase(LeanTweenType.easeInOutQuart);
 	}
 

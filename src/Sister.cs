@@ -19,8 +19,8 @@ public class Sister : Player
 		this.animator.Play("idle");
 		MonoSingleton<AudioManager>.Instance.PlaySFX(MonoSingleton<AudioClipCache>.Instance.GetAudioClip("Sister"));
 		// Pooled bullet, fired upward at speed 10.
-		GameObject gameObject = MonoSingleton<ObjectPool>.Instance.GetGameObject<Bullet>();
-		gameObject.GetComponent<Bullet>().Init(base.transform.position, 10f);
+		GameObject obj = MonoSingleton<ObjectPool>.Instance.GetGameObject<Bullet>();
+		obj.GetComponent<Bullet>().Init(base.transform.position, 10f);
 		this.m_RemainFire = this.m_DefaultReaminFire;
 	}
 

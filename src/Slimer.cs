@@ -214,14 +214,9 @@ public class Slimer : Enemy
         {
 			AudioManager.Instance.PlaySFX(AudioClipCache.Instance.GetAudioClip("_hit_sword"));
 			// A slime that survives a hit reverses horizontally and is forced upward.
-			Slimer s = this;
-			Vector2 v = _rigidbody2D.velocity;
-			float velx = v.x * -1.0f;
-			Vector2 _velo = _rigidbody2D.velocity;
-			
-			 Vector2 newVelocity = new Vector2(velx, Mathf.Abs( _velo.y));
+			Vector2 newVelocity = new Vector2(_rigidbody2D.velocity.x * -1.0f, Mathf.Abs(_rigidbody2D.velocity.y));
 			_rigidbody2D.velocity = newVelocity;
-			s.Vel_in = newVelocity;
+			Vel_in = newVelocity;
         }
     }
 

@@ -19,9 +19,9 @@ public class Smoke : Player
 		}
 		this.animator.Play("attack");
 		MonoSingleton<AudioManager>.Instance.PlaySFX(MonoSingleton<AudioClipCache>.Instance.GetAudioClip("bazooka"));
-		GameObject gameObject = MonoSingleton<ObjectPool>.Instance.GetGameObject<SmokeAttack>();
+		GameObject obj = MonoSingleton<ObjectPool>.Instance.GetGameObject<SmokeAttack>();
 		// The smoke appears 4 units above this position and is released at y 5.
-		gameObject.GetComponent<SmokeAttack>().Init(base.transform.position, 5f);
+		obj.GetComponent<SmokeAttack>().Init(base.transform.position, 5f);
 		this.m_RemainFire = this.m_DefaultReaminFire;
 	}
 

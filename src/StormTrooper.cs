@@ -20,8 +20,8 @@ public class StormTrooper : Player
 		}
 		this.animator.Play("idle");
 		MonoSingleton<AudioManager>.Instance.PlaySFX(MonoSingleton<AudioClipCache>.Instance.GetAudioClip("Laser_Blasts"));
-		GameObject gameObject = MonoSingleton<ObjectPool>.Instance.GetGameObject<Laser>();
-		gameObject.GetComponent<Laser>().Init(base.transform.position, 30f);
+		GameObject obj = MonoSingleton<ObjectPool>.Instance.GetGameObject<Laser>();
+		obj.GetComponent<Laser>().Init(base.transform.position, 30f);
 		this.m_RemainFire = this.m_DefaultReaminFire;
 	}
 
