@@ -415,8 +415,7 @@ public class DataManager : MonoSingleton<DataManager> {
   /// </summary>
   public TimeSpan GetRemainRewardTime()
   {
-    TimeSpan RemainTime = m_NextCheckTime.Subtract(System.DateTime.Now);
-    return RemainTime;
+    return m_NextCheckTime.Subtract(System.DateTime.Now);
   }
 
   /// <summary>
@@ -479,35 +478,35 @@ public class DataManager : MonoSingleton<DataManager> {
         // The branch whose locale code matches this string places the number between two localized
         // halves, FREEGIFTREMAIN1 and FREEGIFTREMAIN2. The other branch puts it after a single
         // FREEGIFTREMAIN prefix.
-        DateTime time = DateTime.Now; SaveCheckTime(time.AddMinutes(2)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN1") + " 2" + m_LocaleManager.Localize("MIN") + " " + m_LocaleManager.Localize("FREEGIFTREMAIN2"); 
+        SaveCheckTime(DateTime.Now.AddMinutes(2)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN1") + " 2" + m_LocaleManager.Localize("MIN") + " " + m_LocaleManager.Localize("FREEGIFTREMAIN2"); 
         break;
 
       case 2: 
-        DateTime time1 = DateTime.Now; SaveCheckTime(time1.AddMinutes(5)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN1") + " 5" + m_LocaleManager.Localize("MIN") + " " + m_LocaleManager.Localize("FREEGIFTREMAIN2"); 
+        SaveCheckTime(DateTime.Now.AddMinutes(5)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN1") + " 5" + m_LocaleManager.Localize("MIN") + " " + m_LocaleManager.Localize("FREEGIFTREMAIN2"); 
         break;
 
       case 3: 
-        DateTime time2 = DateTime.Now; SaveCheckTime(time2.AddMinutes(10)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN1") + " 10" + m_LocaleManager.Localize("MIN") + " " + m_LocaleManager.Localize("FREEGIFTREMAIN2"); 
+        SaveCheckTime(DateTime.Now.AddMinutes(10)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN1") + " 10" + m_LocaleManager.Localize("MIN") + " " + m_LocaleManager.Localize("FREEGIFTREMAIN2"); 
         break;
 
       case 4: 
-        DateTime time3 = DateTime.Now; SaveCheckTime(time3.AddMinutes(30)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN1") + " 30" + m_LocaleManager.Localize("MIN") + " " + m_LocaleManager.Localize("FREEGIFTREMAIN2"); 
+        SaveCheckTime(DateTime.Now.AddMinutes(30)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN1") + " 30" + m_LocaleManager.Localize("MIN") + " " + m_LocaleManager.Localize("FREEGIFTREMAIN2"); 
         break;
 
       case 5: 
-        DateTime time4 = DateTime.Now; SaveCheckTime(time4.AddHours(1)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN1") + " 1" + m_LocaleManager.Localize("HOUR") + " " + m_LocaleManager.Localize("FREEGIFTREMAIN2"); 
+        SaveCheckTime(DateTime.Now.AddHours(1)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN1") + " 1" + m_LocaleManager.Localize("HOUR") + " " + m_LocaleManager.Localize("FREEGIFTREMAIN2"); 
         break;
 
       case 6: 
-        DateTime time5 = DateTime.Now; SaveCheckTime(time5.AddHours(2)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN1") + " 2" + m_LocaleManager.Localize("HOUR") + " " + m_LocaleManager.Localize("FREEGIFTREMAIN2"); 
+        SaveCheckTime(DateTime.Now.AddHours(2)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN1") + " 2" + m_LocaleManager.Localize("HOUR") + " " + m_LocaleManager.Localize("FREEGIFTREMAIN2"); 
         break;
 
       case 7: 
-        DateTime time6 = DateTime.Now; SaveCheckTime(time6.AddHours(4)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN1") + " 4" + m_LocaleManager.Localize("HOUR") + " " + m_LocaleManager.Localize("FREEGIFTREMAIN2"); 
+        SaveCheckTime(DateTime.Now.AddHours(4)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN1") + " 4" + m_LocaleManager.Localize("HOUR") + " " + m_LocaleManager.Localize("FREEGIFTREMAIN2"); 
         break;
 
       case 8: 
-        DateTime time7 = DateTime.Now; SaveCheckTime(time7.AddHours(6)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN1") + " 6" + m_LocaleManager.Localize("HOUR") + " " + m_LocaleManager.Localize("FREEGIFTREMAIN2"); 
+        SaveCheckTime(DateTime.Now.AddHours(6)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN1") + " 6" + m_LocaleManager.Localize("HOUR") + " " + m_LocaleManager.Localize("FREEGIFTREMAIN2"); 
         break;
 
       // Counts past 8 keep the 6-hour wait, so the delay never grows any larger than that.
@@ -521,35 +520,35 @@ public class DataManager : MonoSingleton<DataManager> {
       switch (m_CheckCount) 
       {
       case 1: 
-        DateTime time = DateTime.Now; SaveCheckTime(time.AddMinutes(2)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN") + " 2" + m_LocaleManager.Localize("MIN"); 
+        SaveCheckTime(DateTime.Now.AddMinutes(2)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN") + " 2" + m_LocaleManager.Localize("MIN"); 
         break;
 
       case 2: 
-        DateTime time1 = DateTime.Now; SaveCheckTime(time1.AddMinutes(5)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN") + " 5" + m_LocaleManager.Localize("MIN"); 
+        SaveCheckTime(DateTime.Now.AddMinutes(5)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN") + " 5" + m_LocaleManager.Localize("MIN"); 
         break;
 
       case 3: 
-        DateTime time2 = DateTime.Now; SaveCheckTime(time2.AddMinutes(10)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN") + " 10" + m_LocaleManager.Localize("MIN"); 
+        SaveCheckTime(DateTime.Now.AddMinutes(10)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN") + " 10" + m_LocaleManager.Localize("MIN"); 
         break;
 
       case 4: 
-        DateTime time3 = DateTime.Now; SaveCheckTime(time3.AddMinutes(30)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN") + " 30" + m_LocaleManager.Localize("MIN"); 
+        SaveCheckTime(DateTime.Now.AddMinutes(30)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN") + " 30" + m_LocaleManager.Localize("MIN"); 
         break;
 
       case 5: 
-        DateTime time4 = DateTime.Now; SaveCheckTime(time4.AddHours(1)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN") + " 1" + m_LocaleManager.Localize("HOUR"); 
+        SaveCheckTime(DateTime.Now.AddHours(1)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN") + " 1" + m_LocaleManager.Localize("HOUR"); 
         break;
 
       case 6: 
-        DateTime time5 = DateTime.Now; SaveCheckTime(time5.AddHours(2)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN") + " 2" + m_LocaleManager.Localize("HOUR"); 
+        SaveCheckTime(DateTime.Now.AddHours(2)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN") + " 2" + m_LocaleManager.Localize("HOUR"); 
         break;
 
       case 7: 
-        DateTime time6 = DateTime.Now; SaveCheckTime(time6.AddHours(4)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN") + " 4" + m_LocaleManager.Localize("HOUR"); 
+        SaveCheckTime(DateTime.Now.AddHours(4)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN") + " 4" + m_LocaleManager.Localize("HOUR"); 
         break;
 
       case 8: 
-        DateTime time7 = DateTime.Now; SaveCheckTime(time7.AddHours(6)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN") + " 6" + m_LocaleManager.Localize("HOUR"); 
+        SaveCheckTime(DateTime.Now.AddHours(6)); rewardtime = m_LocaleManager.Localize("FREEGIFTREMAIN") + " 6" + m_LocaleManager.Localize("HOUR"); 
         break;
 
       default: 

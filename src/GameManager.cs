@@ -66,10 +66,10 @@ public class GameManager : MonoSingleton<GameManager>
         Application.targetFrameRate = 60;
         //not having vsync might help on certain graphics cards
         QualitySettings.vSyncCount = 0; 
-        DataManager dataManager = DataManager.Instance; ;
+        DataManager dataManager = DataManager.Instance;
         Time.timeScale = 1;
-        // -1 equals SleepTimeout.NeverSleep, which keeps the screen on during play.
-        Screen.sleepTimeout = -1;
+        // NeverSleep keeps the screen on during play.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // The int overload of Random.Range excludes the maximum, so only 0 or 1 is picked.
         int idx = UnityEngine.Random.Range(0, 2);
         switch (idx)
@@ -99,8 +99,7 @@ public class GameManager : MonoSingleton<GameManager>
         m_Camera = GameObject.Find("Main Camera").GetComponent<Camera>();
         m_SelectedCharacter = DataManager.Instance.GetCharacter();
 
-        ObjectPool om = ObjectPool.Instance;
-        om.InitObjectPool();
+        ObjectPool.Instance.InitObjectPool();
         GameCenter GC = GameCenter.Instance;
         LocalPushManager LPM = LocalPushManager.Instance;
         m_AppleIcon.SetActive(false);
@@ -112,131 +111,119 @@ public class GameManager : MonoSingleton<GameManager>
         {
             case 0:
                 {
-                    GameObject tmp = null;
-                    tmp = (GameObject)Instantiate(Resources.Load("Prefebs/Sister"));
-                    tmp.transform.position = new Vector3(0, -9, 0);
-                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = tmp;
+                    GameObject hero = (GameObject)Instantiate(Resources.Load("Prefebs/Sister"));
+                    hero.transform.position = new Vector3(0, -9, 0);
+                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = hero;
                     m_UIReload.gameObject.GetComponent<FollowScript>().Offset = new Vector3(0, -11, 0);
-                    m_Player = tmp.GetComponent<Player>();
+                    m_Player = hero.GetComponent<Player>();
                 }
                 break;
             case 1:
                 {
-                    GameObject tmp = null;
-                    tmp = (GameObject)Instantiate(Resources.Load("Prefebs/Harry"));
-                    tmp.transform.position = new Vector3(0, -9, 0);
-                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = tmp;
+                    GameObject hero = (GameObject)Instantiate(Resources.Load("Prefebs/Harry"));
+                    hero.transform.position = new Vector3(0, -9, 0);
+                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = hero;
                     m_UIReload.gameObject.GetComponent<FollowScript>().Offset = new Vector3(0, -11, 0);
-                    m_Player = tmp.GetComponent<Player>();
+                    m_Player = hero.GetComponent<Player>();
 
                 }
                 break;
             case 2:
                 {
-                    GameObject tmp = null;
-                    tmp = (GameObject)Instantiate(Resources.Load("Prefebs/Arther"));
-                    tmp.transform.position = new Vector3(0, -9, 0);
-                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = tmp;
+                    GameObject hero = (GameObject)Instantiate(Resources.Load("Prefebs/Arther"));
+                    hero.transform.position = new Vector3(0, -9, 0);
+                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = hero;
                     m_UIReload.gameObject.GetComponent<FollowScript>().Offset = new Vector3(0, -11, 0);
-                    m_Player = tmp.GetComponent<Player>();
+                    m_Player = hero.GetComponent<Player>();
                 }
                 break;
             case 3:
                 {
-                    GameObject tmp = null;
-                    tmp = (GameObject)Instantiate(Resources.Load("Prefebs/StormTrooper"));
-                    tmp.transform.position = new Vector3(0, -9, 0);
-                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = tmp;
+                    GameObject hero = (GameObject)Instantiate(Resources.Load("Prefebs/StormTrooper"));
+                    hero.transform.position = new Vector3(0, -9, 0);
+                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = hero;
                     m_UIReload.gameObject.GetComponent<FollowScript>().Offset = new Vector3(0, -11, 0);
-                    m_Player = tmp.GetComponent<Player>();
+                    m_Player = hero.GetComponent<Player>();
                 }
                 break;
             case 4:
                 {
-                    GameObject tmp = null;
-                    tmp = (GameObject)Instantiate(Resources.Load("Prefebs/DarthVader"));
-                    tmp.transform.position = new Vector3(0, -9, 0);
-                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = tmp;
+                    GameObject hero = (GameObject)Instantiate(Resources.Load("Prefebs/DarthVader"));
+                    hero.transform.position = new Vector3(0, -9, 0);
+                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = hero;
                     m_UIReload.gameObject.GetComponent<FollowScript>().Offset = new Vector3(0, -11, 0);
-                    m_Player = tmp.GetComponent<Player>();
+                    m_Player = hero.GetComponent<Player>();
 
                 }
                 break;
             case 5:
                 {
-                    GameObject tmp = null;
-                    tmp = (GameObject)Instantiate(Resources.Load("Prefebs/Air"));
-                    tmp.transform.position = new Vector3(0, -9, 0);
-                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = tmp;
+                    GameObject hero = (GameObject)Instantiate(Resources.Load("Prefebs/Air"));
+                    hero.transform.position = new Vector3(0, -9, 0);
+                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = hero;
                     m_UIReload.gameObject.GetComponent<FollowScript>().Offset = new Vector3(0, -11, 0);
-                    m_Player = tmp.GetComponent<Player>();
+                    m_Player = hero.GetComponent<Player>();
 
 
                 }
                 break;
             case 6:
                 {
-                    GameObject tmp = null;
-                    tmp = (GameObject)Instantiate(Resources.Load("Prefebs/Leo"));
-                    tmp.transform.position = new Vector3(0, -9, 0);
-                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = tmp;
+                    GameObject hero = (GameObject)Instantiate(Resources.Load("Prefebs/Leo"));
+                    hero.transform.position = new Vector3(0, -9, 0);
+                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = hero;
                     m_UIReload.gameObject.GetComponent<FollowScript>().Offset = new Vector3(0, -11, 0);
-                    m_Player = tmp.GetComponent<Player>();
+                    m_Player = hero.GetComponent<Player>();
 
                 }
                 break;
             case 7:
                 {
-                    GameObject tmp = null;
-                    tmp = (GameObject)Instantiate(Resources.Load("Prefebs/BaseBall499"));
-                    tmp.transform.position = new Vector3(0, -9, 0);
-                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = tmp;
+                    GameObject hero = (GameObject)Instantiate(Resources.Load("Prefebs/BaseBall499"));
+                    hero.transform.position = new Vector3(0, -9, 0);
+                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = hero;
                     m_UIReload.gameObject.GetComponent<FollowScript>().Offset = new Vector3(0, -11, 0);
-                    m_Player = tmp.GetComponent<Player>();
+                    m_Player = hero.GetComponent<Player>();
 
                 }
                 break;
             case 8:
                 {
-                    GameObject tmp = null;
-                    tmp = (GameObject)Instantiate(Resources.Load("Prefebs/HJ"));
-                    tmp.transform.position = new Vector3(0, -9, 0);
-                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = tmp;
+                    GameObject hero = (GameObject)Instantiate(Resources.Load("Prefebs/HJ"));
+                    hero.transform.position = new Vector3(0, -9, 0);
+                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = hero;
                     m_UIReload.gameObject.GetComponent<FollowScript>().Offset = new Vector3(0, -11, 0);
-                    m_Player = tmp.GetComponent<Player>();
+                    m_Player = hero.GetComponent<Player>();
 
                 }
                 break;
             case 9:
                 {
-                    GameObject tmp = null;
-                    tmp = (GameObject)Instantiate(Resources.Load("Prefebs/Kunoich"));
-                    tmp.transform.position = new Vector3(0, -9, 0);
-                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = tmp;
+                    GameObject hero = (GameObject)Instantiate(Resources.Load("Prefebs/Kunoich"));
+                    hero.transform.position = new Vector3(0, -9, 0);
+                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = hero;
                     m_UIReload.gameObject.GetComponent<FollowScript>().Offset = new Vector3(0, -11, 0);
-                    m_Player = tmp.GetComponent<Player>();
+                    m_Player = hero.GetComponent<Player>();
 
                 }
                 break;
             case 10:
                 {
-                    GameObject tmp = null;
-                    tmp = (GameObject)Instantiate(Resources.Load("Prefebs/BruseLee"));
-                    tmp.transform.position = new Vector3(0, -9, 0);
-                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = tmp;
+                    GameObject hero = (GameObject)Instantiate(Resources.Load("Prefebs/BruseLee"));
+                    hero.transform.position = new Vector3(0, -9, 0);
+                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = hero;
                     m_UIReload.gameObject.GetComponent<FollowScript>().Offset = new Vector3(0, -11, 0);
-                    m_Player = tmp.GetComponent<Player>();
+                    m_Player = hero.GetComponent<Player>();
 
                 }
                 break;
             case 11:
                 {
-                    GameObject tmp = null;
-                    tmp = (GameObject)Instantiate(Resources.Load("Prefebs/Rocker"));
-                    tmp.transform.position = new Vector3(0, -9, 0);
-                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = tmp;
+                    GameObject hero = (GameObject)Instantiate(Resources.Load("Prefebs/Rocker"));
+                    hero.transform.position = new Vector3(0, -9, 0);
+                    m_UIReload.gameObject.GetComponent<FollowScript>().TrackObject = hero;
                     m_UIReload.gameObject.GetComponent<FollowScript>().Offset = new Vector3(0, -11, 0);
-                    m_Player = tmp.GetComponent<Player>();
+                    m_Player = hero.GetComponent<Player>();
 
                 }
                 break;
@@ -268,13 +255,13 @@ public class GameManager : MonoSingleton<GameManager>
         Texture2D tex = Resources.Load(BackgroundSpriteName) as Texture2D;
         //new sprite and set it with the newly created texture
         Sprite oldsprite = m_Background.sprite;
-        Bounds boundw = oldsprite.bounds;
+        Bounds bounds = oldsprite.bounds;
         // This turns the old sprite's bounds centre into a normalized pivot. A centred sprite,
         // with a centre of 0, gives a pivot of (0.5, 0.5). The new sprite reuses the old rect and
         // pivot so the swapped background keeps the same size and placement.
-        float x = (-boundw.center.x / boundw.extents.x) / 2 + 0.5f;
-        float y = (-boundw.center.y / boundw.extents.y) / 2 + 0.5f;
-        Sprite newsprite = Sprite.Create(tex, oldsprite.rect, new Vector2(x, y));
+        float pivotX = (-bounds.center.x / bounds.extents.x) / 2 + 0.5f;
+        float pivotY = (-bounds.center.y / bounds.extents.y) / 2 + 0.5f;
+        Sprite newsprite = Sprite.Create(tex, oldsprite.rect, new Vector2(pivotX, pivotY));
         m_Background.sprite = newsprite;
         ChangeLocale();
         m_UIMask.gameObject.SetActive(true);
@@ -310,10 +297,10 @@ public class GameManager : MonoSingleton<GameManager>
     {
         m_bFever = true;
         m_Player.OnFeverStart();
-        int tmpint = UnityEngine.Random.Range(0, 2);
+        int dir = UnityEngine.Random.Range(0, 2);
         // The fever boss comes from the shared pool and enters from a randomly chosen side.
         GameObject newGhost = ObjectPool.Instance.GetGameObject<Ghost_Boss>();
-        newGhost.GetComponent<Ghost_Boss>().Init((Direction)tmpint);
+        newGhost.GetComponent<Ghost_Boss>().Init((Direction)dir);
         
 
     }
@@ -333,15 +320,14 @@ public class GameManager : MonoSingleton<GameManager>
 
     void LevelSetting(int iLevel)
     {
-        int lastVaule = 100;
         // Each level queues 8 + 2 × level monsters, so level 1 queues 10 and level 3 queues 14.
-        int tmpCount = 8 + (iLevel * 2);
-        for (int i = 0; i < tmpCount; ++i)
+        int monsterCount = 8 + (iLevel * 2);
+        for (int i = 0; i < monsterCount; ++i)
         {
             // The queue order is the spawn order. CreateEnemy dequeues one index at a time and
             // maps it to a monster type through its switch.
-            int tmpM = DataManager.Instance.HaveMonsterRandom();
-            m_MonsterRegenList.Enqueue(tmpM);
+            int monsterIndex = DataManager.Instance.HaveMonsterRandom();
+            m_MonsterRegenList.Enqueue(monsterIndex);
             // The default spawn delay is 4.0 − 0.5 × level with a floor of 1.0, so it falls from
             // 3.5 at level 1 to 1.0 from level 6 on. It depends only on the level, so the result
             // is the same on every pass of the loop.
@@ -350,7 +336,6 @@ public class GameManager : MonoSingleton<GameManager>
             {
                 m_iMonsterRegenTimeDefault = 1.0f;
             }
-            lastVaule = tmpM;
         }
     }
     void GameStart()
@@ -469,7 +454,7 @@ public class GameManager : MonoSingleton<GameManager>
                 Debug.Log("MonsterRegen:" + MonsterIndex + " Remain Count:" + m_MonsterRegenList.Count);
                 // 0 or 1 is cast to Direction, so only the first two values of that enum are ever
                 // used.
-                int Direction = UnityEngine.Random.Range(0, 2);
+                int dir = UnityEngine.Random.Range(0, 2);
                 switch (MonsterIndex)
                 {
                     case 0://고스트
@@ -478,13 +463,13 @@ public class GameManager : MonoSingleton<GameManager>
                             // prefabs. From level 3 on, they use the full versions.
                             if (m_iLevel <= 2)
                             {
-                                GameObject newGhost = ObjectPool.Instance.GetGameObject<Ghost_b>();
-                                newGhost.GetComponent<Ghost_b>().Init((Direction)Direction);
+                                GameObject newMonster = ObjectPool.Instance.GetGameObject<Ghost_b>();
+                                newMonster.GetComponent<Ghost_b>().Init((Direction)dir);
                             }
                             else
                             {
-                                GameObject newGhost = ObjectPool.Instance.GetGameObject<Ghost>();
-                                newGhost.GetComponent<Ghost>().Init((Direction)Direction);
+                                GameObject newMonster = ObjectPool.Instance.GetGameObject<Ghost>();
+                                newMonster.GetComponent<Ghost>().Init((Direction)dir);
                             }
                         }
                         break;
@@ -493,13 +478,13 @@ public class GameManager : MonoSingleton<GameManager>
                         {
                             if (m_iLevel <= 2)
                             {
-                                GameObject newGhost = ObjectPool.Instance.GetGameObject<Witch_b>();
-                                newGhost.GetComponent<Witch_b>().Init((Direction)Direction);
+                                GameObject newMonster = ObjectPool.Instance.GetGameObject<Witch_b>();
+                                newMonster.GetComponent<Witch_b>().Init((Direction)dir);
                             }
                             else
                             {
-                                GameObject newGhost = ObjectPool.Instance.GetGameObject<Witch>();
-                                newGhost.GetComponent<Witch>().Init((Direction)Direction);
+                                GameObject newMonster = ObjectPool.Instance.GetGameObject<Witch>();
+                                newMonster.GetComponent<Witch>().Init((Direction)dir);
                             }
                         }
                         break;
@@ -508,13 +493,13 @@ public class GameManager : MonoSingleton<GameManager>
                         {
                             if (m_iLevel <= 2)
                             {
-                                GameObject newGhost = ObjectPool.Instance.GetGameObject<Bat_b>();
-                                newGhost.GetComponent<Bat_b>().Init((Direction)Direction);
+                                GameObject newMonster = ObjectPool.Instance.GetGameObject<Bat_b>();
+                                newMonster.GetComponent<Bat_b>().Init((Direction)dir);
                             }
                             else
                             {
-                                GameObject newGhost = ObjectPool.Instance.GetGameObject<Bat>();
-                                newGhost.GetComponent<Bat>().Init((Direction)Direction);
+                                GameObject newMonster = ObjectPool.Instance.GetGameObject<Bat>();
+                                newMonster.GetComponent<Bat>().Init((Direction)dir);
                             }
                         }
                         break;
@@ -523,118 +508,118 @@ public class GameManager : MonoSingleton<GameManager>
                         {
                             if (m_iLevel <= 2)
                             {
-                                GameObject newGhost = ObjectPool.Instance.GetGameObject<Jack_b>();
-                                newGhost.GetComponent<Jack_b>().Init((Direction)Direction);
+                                GameObject newMonster = ObjectPool.Instance.GetGameObject<Jack_b>();
+                                newMonster.GetComponent<Jack_b>().Init((Direction)dir);
                             }
                             else
                             {
-                                GameObject newGhost = ObjectPool.Instance.GetGameObject<Jack>();
-                                newGhost.GetComponent<Jack>().Init((Direction)Direction);
+                                GameObject newMonster = ObjectPool.Instance.GetGameObject<Jack>();
+                                newMonster.GetComponent<Jack>().Init((Direction)dir);
                             }
                         }
                         break;
 
                     case 4://미라
                         {
-                            GameObject newGhost = ObjectPool.Instance.GetGameObject<Mummy>();
-                            newGhost.GetComponent<Mummy>().Init((Direction)Direction);
+                            GameObject newMonster = ObjectPool.Instance.GetGameObject<Mummy>();
+                            newMonster.GetComponent<Mummy>().Init((Direction)dir);
                         }
                         break;
 
                     case 5://가고일
                         {
-                            GameObject newGhost = ObjectPool.Instance.GetGameObject<Gargoyle>();
-                            newGhost.GetComponent<Gargoyle>().Init((Direction)Direction);
+                            GameObject newMonster = ObjectPool.Instance.GetGameObject<Gargoyle>();
+                            newMonster.GetComponent<Gargoyle>().Init((Direction)dir);
                         }
                         break;
 
                     case 6://슬라임
                         {
-                            GameObject newGhost = ObjectPool.Instance.GetGameObject<Slime>();
-                            newGhost.GetComponent<Slime>().Init((Direction)Direction);
+                            GameObject newMonster = ObjectPool.Instance.GetGameObject<Slime>();
+                            newMonster.GetComponent<Slime>().Init((Direction)dir);
                         }
                         break;
 
                     case 7://강시
                         {
-                            GameObject newGhost = ObjectPool.Instance.GetGameObject<Gangsi>();
-                            newGhost.GetComponent<Gangsi>().Init((Direction)Direction);
+                            GameObject newMonster = ObjectPool.Instance.GetGameObject<Gangsi>();
+                            newMonster.GetComponent<Gangsi>().Init((Direction)dir);
                         }
                         break;
 
                     case 8://미스트
                         {
-                            GameObject newGhost = ObjectPool.Instance.GetGameObject<Mist>();
-                            newGhost.GetComponent<Mist>().Init((Direction)Direction);
+                            GameObject newMonster = ObjectPool.Instance.GetGameObject<Mist>();
+                            newMonster.GetComponent<Mist>().Init((Direction)dir);
                         }
                         break;
 
                     case 9://산타고스트
                         {
-                            GameObject newGhost = ObjectPool.Instance.GetGameObject<SantaGhost>();
-                            newGhost.GetComponent<SantaGhost>().Init((Direction)Direction);
+                            GameObject newMonster = ObjectPool.Instance.GetGameObject<SantaGhost>();
+                            newMonster.GetComponent<SantaGhost>().Init((Direction)dir);
                         }
                         break;
 
                     case 10://코핀
                         {
-                            GameObject newGhost = ObjectPool.Instance.GetGameObject<Coffin>();
-                            newGhost.GetComponent<Coffin>().Init((Direction)Direction);
+                            GameObject newMonster = ObjectPool.Instance.GetGameObject<Coffin>();
+                            newMonster.GetComponent<Coffin>().Init((Direction)dir);
                         }
                         break;
                     case 11://링TV
                         {
-                            GameObject newGhost = ObjectPool.Instance.GetGameObject<RingTV>();
-                            newGhost.GetComponent<RingTV>().Init((Direction)Direction);
+                            GameObject newMonster = ObjectPool.Instance.GetGameObject<RingTV>();
+                            newMonster.GetComponent<RingTV>().Init((Direction)dir);
                         }
                         break;
                     case 12://버진고스트
                         {
-                            GameObject newGhost = ObjectPool.Instance.GetGameObject<VirgineGhost>();
-                            newGhost.GetComponent<VirgineGhost>().Init((Direction)Direction);
+                            GameObject newMonster = ObjectPool.Instance.GetGameObject<VirgineGhost>();
+                            newMonster.GetComponent<VirgineGhost>().Init((Direction)dir);
                         }
                         break;
                     case 13://카봇
                         {
-                            GameObject newGhost = ObjectPool.Instance.GetGameObject<kabotBat>();
-                            newGhost.GetComponent<kabotBat>().Init((Direction)Direction);
+                            GameObject newMonster = ObjectPool.Instance.GetGameObject<kabotBat>();
+                            newMonster.GetComponent<kabotBat>().Init((Direction)dir);
                         }
                         break;
                     case 14://슬라이머
                         {
-                            GameObject newGhost = ObjectPool.Instance.GetGameObject<Slimer>();
-                            newGhost.GetComponent<Slimer>().Init((Direction)Direction);
+                            GameObject newMonster = ObjectPool.Instance.GetGameObject<Slimer>();
+                            newMonster.GetComponent<Slimer>().Init((Direction)dir);
                         }
                         break;
                     case 15://도깨비
                         {
-                            GameObject newGhost = ObjectPool.Instance.GetGameObject<Dokebi>();
-                            newGhost.GetComponent<Dokebi>().Init((Direction)Direction);
+                            GameObject newMonster = ObjectPool.Instance.GetGameObject<Dokebi>();
+                            newMonster.GetComponent<Dokebi>().Init((Direction)dir);
                         }
                         break;
                     case 16://방패여우
                         {
-                            GameObject newGhost = ObjectPool.Instance.GetGameObject<ArmorFox>();
-                            newGhost.GetComponent<ArmorFox>().Init((Direction)Direction);
+                            GameObject newMonster = ObjectPool.Instance.GetGameObject<ArmorFox>();
+                            newMonster.GetComponent<ArmorFox>().Init((Direction)dir);
                         }
                         break;
                     case 17://직쏘
                         {
-                            GameObject newGhost = ObjectPool.Instance.GetGameObject<Jigsaw>();
-                            newGhost.GetComponent<Jigsaw>().Init((Direction)Direction);
+                            GameObject newMonster = ObjectPool.Instance.GetGameObject<Jigsaw>();
+                            newMonster.GetComponent<Jigsaw>().Init((Direction)dir);
                         }
                         break;
 
                     case 18://scream
                         {
-                            GameObject newGhost = ObjectPool.Instance.GetGameObject<Scream>();
-                            newGhost.GetComponent<Scream>().Init((Direction)Direction);
+                            GameObject newMonster = ObjectPool.Instance.GetGameObject<Scream>();
+                            newMonster.GetComponent<Scream>().Init((Direction)dir);
                         }
                         break;
                     case 19://furball
                         {
-                            GameObject newGhost = ObjectPool.Instance.GetGameObject<Werewolf>();
-                            newGhost.GetComponent<Werewolf>().Init((Direction)Direction);
+                            GameObject newMonster = ObjectPool.Instance.GetGameObject<Werewolf>();
+                            newMonster.GetComponent<Werewolf>().Init((Direction)dir);
                         }
                         break;
                 }
@@ -804,12 +789,10 @@ public class GameManager : MonoSingleton<GameManager>
         AudioManager.Instance.PlaySFX(AudioClipCache.Instance.GetAudioClip("Menu_click"));
         if (DataManager.Instance.CheckRewardTime())
         {
-            int tmp = 0;
             // The int overload excludes the maximum, so the free gift gives 50 to 150 crosses.
-            int tmpCount = UnityEngine.Random.Range(50, 151);
-            tmp = tmpCount;
-            DataManager.Instance.AddCross(tmp);
-            m_RewardManager.Init(tmp);
+            int crossAmount = UnityEngine.Random.Range(50, 151);
+            DataManager.Instance.AddCross(crossAmount);
+            m_RewardManager.Init(crossAmount);
             m_UICross.text = DataManager.Instance.GetCrossCount().ToString();
             m_RewardButton.gameObject.SetActive(false);
             // RewardTimeReset returns the text for the next reward time, which is shown straight

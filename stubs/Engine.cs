@@ -651,6 +651,11 @@ namespace UnityEngine
 		public static int sleepTimeout;
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	public static class QualitySettings
 	{
 		public static int vSyncCount;
