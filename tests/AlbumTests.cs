@@ -11,7 +11,7 @@ public class AlbumTests
     }
 
     [Fact]
-    public void J14_TheAlbumSelectsAndZoomsUnlockedPictures()
+    public void TheAlbumSelectsAndZoomsUnlockedPictures()
     {
         using (Play play = new Play())
         {

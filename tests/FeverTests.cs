@@ -4,7 +4,7 @@ using Xunit;
 public class FeverTests
 {
     [Fact]
-    public void J7_HitsFillTheGaugeAndTheBossBringsFever()
+    public void HitsFillTheGaugeAndTheBossBringsFever()
     {
         using (Play play = new Play())
         {

@@ -7,7 +7,7 @@ using Xunit;
 public class GameOverTests
 {
     [Fact]
-    public void J9_AMonsterEndsTheRunWithItsDeathPicture()
+    public void AMonsterEndsTheRunWithItsDeathPicture()
     {
         using (Play play = new Play())
         {
@@ -44,7 +44,7 @@ public class GameOverTests
     }
 
     [Fact]
-    public void J10_TheFreeGiftPaysAndThenWaits()
+    public void TheFreeGiftPaysAndThenWaits()
     {
         using (Play play = new Play())
         {
@@ -108,7 +108,7 @@ public class GameOverTests
     }
 
     [Fact]
-    public void J11_AVideoPaysTwentyAndHidesTheMovieButton()
+    public void AVideoPaysTwentyAndHidesTheMovieButton()
     {
         using (Play play = new Play())
         {
@@ -127,7 +127,7 @@ public class GameOverTests
     }
 
     [Fact]
-    public void J12_TheExorcismSpendsAHundredAndUnlocks()
+    public void TheExorcismSpendsAHundredAndUnlocks()
     {
         using (Play play = new Play())
         {
@@ -170,7 +170,7 @@ public class GameOverTests
     }
 
     [Fact]
-    public void J13_TheButtonsLeadToTheOtherScenes()
+    public void TheButtonsLeadToTheOtherScenes()
     {
         using (Play play = new Play())
         {
@@ -196,7 +196,7 @@ public class GameOverTests
     }
 
     [Fact]
-    public void J20_TheLeaderboardShowsThePostedScores()
+    public void TheLeaderboardShowsThePostedScores()
     {
         using (Play play = new Play())
         {

@@ -4,7 +4,7 @@ using Xunit;
 public class HeroTests
 {
     [Fact]
-    public void J3_TheHeroMovesWithinTheEdgesAndShootsWhenIdle()
+    public void TheHeroMovesWithinTheEdgesAndShootsWhenIdle()
     {
         using (Play play = new Play())
         {
@@ -28,7 +28,7 @@ public class HeroTests
     }
 
     [Fact]
-    public void J3_AFingerOnEitherHalfOfTheScreenSteersTheHero()
+    public void AFingerOnEitherHalfOfTheScreenSteersTheHero()
     {
         using (Play play = new Play())
         {

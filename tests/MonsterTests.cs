@@ -100,7 +100,7 @@ public class MonsterTests
     }
 
     [Fact]
-    public void J4_EveryKindSpawnsDiesToHitsAndLeavesPlay()
+    public void EveryKindSpawnsDiesToHitsAndLeavesPlay()
     {
         using (Play play = new Play())
         {
@@ -133,7 +133,7 @@ public class MonsterTests
     }
 
     [Fact]
-    public void J8_ApplesCurseSlimesSlowAndCoffinsStun()
+    public void ApplesCurseSlimesSlowAndCoffinsStun()
     {
         using (Play play = new Play())
         {

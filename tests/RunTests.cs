@@ -6,7 +6,7 @@ using Xunit;
 public class RunTests
 {
     [Fact]
-    public void J1_ARunStartsWithTheSavedHero()
+    public void ARunStartsWithTheSavedHero()
     {
         using (Play play = new Play())
         {
@@ -31,7 +31,7 @@ public class RunTests
     }
 
     [Fact]
-    public void J2_LevelsQueueMonstersAndPayABonus()
+    public void LevelsQueueMonstersAndPayABonus()
     {
         using (Play play = new Play())
         {
@@ -72,7 +72,7 @@ public class RunTests
     }
 
     [Fact]
-    public void J5_ACrossThatTouchesTheHeroIsCounted()
+    public void ACrossThatTouchesTheHeroIsCounted()
     {
         using (Play play = new Play())
         {
@@ -94,7 +94,7 @@ public class RunTests
     }
 
     [Fact]
-    public void J6_AKillRaisesTheScoreWithAFloatingText()
+    public void AKillRaisesTheScoreWithAFloatingText()
     {
         using (Play play = new Play())
         {

@@ -4,7 +4,7 @@ using Xunit;
 public class SavedDataTests
 {
     [Fact]
-    public void J18_SavedValuesComeBackInTheNextRun()
+    public void SavedValuesComeBackInTheNextRun()
     {
         using (Play play = new Play())
         {

@@ -5,7 +5,7 @@ using Xunit;
 public class SceneTests
 {
     [Fact]
-    public void J23_TheSelectScreenShowsOwnedEntriesAndPrices()
+    public void TheSelectScreenShowsOwnedEntriesAndPrices()
     {
         using (Play play = new Play())
         {
@@ -28,7 +28,7 @@ public class SceneTests
     }
 
     [Fact]
-    public void J24_SceneHelpersFollowZoomAndReplay()
+    public void SceneHelpersFollowZoomAndReplay()
     {
         using (Play play = new Play())
         {

@@ -6,7 +6,7 @@ using Xunit;
 public class SettingsTests
 {
     [Fact]
-    public void J15_PauseStopsTimeAndResumeCountsDown()
+    public void PauseStopsTimeAndResumeCountsDown()
     {
         using (Play play = new Play())
         {
@@ -38,7 +38,7 @@ public class SettingsTests
     }
 
     [Fact]
-    public void J16_OptionsShowAndSetTheVolumes()
+    public void OptionsShowAndSetTheVolumes()
     {
         using (Play play = new Play())
         {
@@ -61,7 +61,7 @@ public class SettingsTests
     }
 
     [Fact]
-    public void J17_TheLocaleComesFromTheMachineAndAChangeIsKept()
+    public void TheLocaleComesFromTheMachineAndAChangeIsKept()
     {
         Play.OnMachine("ko-KR", () =>
         {
@@ -116,7 +116,7 @@ public class SettingsTests
     }
 
     [Fact]
-    public void J19_StoreCallbacksPriceAndUnlock()
+    public void StoreCallbacksPriceAndUnlock()
     {
         using (Play play = new Play())
         {
@@ -143,7 +143,7 @@ public class SettingsTests
     }
 
     [Fact]
-    public void J21_DebugButtonsResetTheGiftOpenAllAndToggleTheConsole()
+    public void DebugButtonsResetTheGiftOpenAllAndToggleTheConsole()
     {
         using (Play play = new Play())
         {
@@ -175,7 +175,7 @@ public class SettingsTests
     }
 
     [Fact]
-    public void J22_TheErrorPanelShowsItsTextAndHides()
+    public void TheErrorPanelShowsItsTextAndHides()
     {
         using (Play play = new Play())
         {
