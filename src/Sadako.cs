@@ -15,7 +15,7 @@ public class Sadako : Enemy
     /// <summary>
     /// `new` hides the base Awake. Only these two components are cached here.
     /// </summary>
-    new void Awake()
+    void Awake()
     {
         _rigidbody2D = GetComponent<Rigidbody2D>();
         m_animator = GetComponent<Animator>();

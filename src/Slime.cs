@@ -16,7 +16,7 @@ public class Slime : Enemy
 	{
 	}
 
-    new void Awake()
+    void Awake()
     {
 		_rigidbody2D = GetComponent<Rigidbody2D>();
 		m_animator = GetComponent<Animator>();
