@@ -13,11 +13,11 @@ public class ErrorPanel : MonoBehaviour
     {
     }
 
-    public void ShowErrorPanel(string String)
+    public void ShowErrorPanel(string Message)
     {
         // Panel activates first, so an unassigned ErrorText throws with the panel showing.
         gameObject.SetActive(true);
-        ErrorText.text = String;
+        ErrorText.text = Message;
     }
 
     public void Hide()

@@ -48,8 +48,8 @@ public class HJ : Player
     {
         MonoSingleton<AudioManager>.Instance.PlaySFX(MonoSingleton<AudioClipCache>.Instance.GetAudioClip("MissKim"));
 
-        GameObject spear = MonoSingleton<ObjectPool>.Instance.GetGameObject<HJAttack>();
-        spear.GetComponent<HJAttack>().Init(transform.position, 10);
+        GameObject hjAttack = MonoSingleton<ObjectPool>.Instance.GetGameObject<HJAttack>();
+        hjAttack.GetComponent<HJAttack>().Init(transform.position, 10);
     }
 
     void AttackEnd()

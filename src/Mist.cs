@@ -37,9 +37,7 @@ public class Mist : Enemy
 
         m_FlyDirection = Dir;
         // The fixed value 2 is the base height of the path.
-        float r = 0;
-        
-        r = 2;
+        float fPosY = 2;
 
         transform.localScale = new Vector3(1, 1, 1);
 
@@ -47,13 +45,13 @@ public class Mist : Enemy
         {
             // The spawn position is replaced. The crossing runs from x = 16 to x = -16 at height
             // 2.
-            m_StartPos = transform.position = new Vector3(16, r, 1);
-            m_EndPos = new Vector3(-16, r, 1);
+            m_StartPos = transform.position = new Vector3(16, fPosY, 1);
+            m_EndPos = new Vector3(-16, fPosY, 1);
         }
         else if (m_FlyDirection == Direction.RIGHT)
         {
-            m_StartPos = transform.position = new Vector3(-16, r, 1);
-            m_EndPos = new Vector3(16, r, 1);
+            m_StartPos = transform.position = new Vector3(-16, fPosY, 1);
+            m_EndPos = new Vector3(16, fPosY, 1);
         }
 
 
@@ -148,9 +146,9 @@ public class Mist : Enemy
             obj.GetComponent<Cross>().Init(transform.position);
         }
 
-        GameObject obj_puzzle = MonoSingleton<ObjectPool>.Instance.GetGameObject<MistObject>();
+        GameObject obj_mist = MonoSingleton<ObjectPool>.Instance.GetGameObject<MistObject>();
         // The mist stays for 2 s between its fades.
-        obj_puzzle.GetComponent<MistObject>().Init(transform.position, 2);
+        obj_mist.GetComponent<MistObject>().Init(transform.position, 2);
 
         StartCoroutine(DeadProcess());
     }
